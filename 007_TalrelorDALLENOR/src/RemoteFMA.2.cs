@@ -3,7 +3,7 @@ namespace Talrelor.DALLENOR
 	/// <summary>
 	/// RemoteFMA is the remote facade of the FMA server.
 	/// </summary>
-	public class RemoteFMA : RemoteCoreAFC
+	public partial class RemoteFMA : RemoteCoreAFC
 	{
 		public RemoteFMA(object temp, string id) : base()
 		{

@@ -1,12 +1,12 @@
 namespace Talrelor.DALLENOR
 {
-    using Talrelor.DALLENOR.ExceptionMessages;
+    using Talrelor.ExceptionMessages;
 
     /// <summary>
     /// Concrete fraction manager service: it creates the server library, then initializes the base
     /// class and wires exception and alarm events to the status collator.
     /// </summary>
-    public class RemoteFMA : Talrelor.DALLENOR.RemoteCoreAFC
+    public partial class RemoteFMA : Talrelor.DALLENOR.RemoteCoreAFC
     {
         #region Internal data
 

@@ -1,5 +1,5 @@
 using INSTRUMENTIFCLib;
-using CALNEZAServerLib;
+using WFMAServerLib;
 
 namespace Talrelor.DALLENOR
 {

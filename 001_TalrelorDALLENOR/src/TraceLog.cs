@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Talrelor.DALLENOR
+{
+  /// <summary>
+  /// The console's trace log: one line per entry, appended to a file in the temp folder once
+  /// Initialize has named it, and to the .NET trace listeners always.
+  /// </summary>
+  public static class TraceLog
+  {
+    private static readonly object sync = new object();
+    private static string path;
+
+    public static void Initialize(string fileName, bool append)
+    {
+      lock (sync)
+      {
+        path = Path.Combine(Path.GetTempPath(), fileName);
+        if (!append && File.Exists(path))
+        {
+          File.Delete(path);
+        }
+      }
+    }
+
+    public static void Write(TraceLevel level, string message, string source)
+    {
+      string line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}: {3}", DateTime.Now, level, source, message);
+      Trace.WriteLine(line);
+      lock (sync)
+      {
+        if (path != null)
+        {
+          File.AppendAllText(path, line + Environment.NewLine);
+        }
+      }
+    }
+
+    public static void WriteException(Exception exception)
+    {
+      Write(TraceLevel.Error, exception.ToString(), exception.Source);
+    }
+  }
+}
