@@ -39,7 +39,7 @@ namespace Talrelor.UI.Plotting.SimulationPlot
 		}
 		protected override void OnAttachingToPlot(Plot plot)
 		{
-			base.OnAttachedToPlot(plot);
+			base.OnAttachingToPlot(plot);
 
 			plot.MouseEnter += PlotMouseEnter;
 			plot.MouseLeave += PlotMouseLeave;
