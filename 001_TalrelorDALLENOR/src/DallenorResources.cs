@@ -25,6 +25,23 @@ namespace Talrelor.DALLENOR
       new Dictionary<string, Dictionary<string, string>>();
 
     /// <summary>
+    /// The culture strings are looked up in (EnglishResourceContext switches it for a while).
+    /// </summary>
+    internal static CultureInfo Culture
+    {
+      get { return culture; }
+      set { culture = value; }
+    }
+
+    /// <summary>
+    /// The format numbers are shown and read in: the current culture's.
+    /// </summary>
+    public static System.IFormatProvider NumericFormat
+    {
+      get { return CultureInfo.CurrentCulture.NumberFormat; }
+    }
+
+    /// <summary>
     /// Takes the current thread's UI culture for the strings looked up from now on.
     /// </summary>
     public static void SetCulture()

@@ -1126,7 +1126,7 @@ namespace Talrelor.DALLENOR
 						resultsXmlDocument.LoadXml(resultsXml);
 
 						// The raw results XML is logged before the display changes.
-						LogWriter logWriter = new LogWriter(Globals.s_IRemote.RemoteSystem.GetContext() );
+						LogWriter.LogWriter logWriter = new LogWriter.LogWriter(Globals.s_IRemote.RemoteSystem.GetContext() );
 						logWriter.Diagnostic(Resources.GetString("CalibrateNeedleZAxis"), iRemoteFMA.FractionManagerConfigId, resultsXml);
 
 						// step

@@ -402,7 +402,7 @@ namespace Talrelor.DALLENOR
 				TraceLog.Initialize("DallenorConsoleLog.txt", true);
 
 				// DemandLoad()
-				Utilities.DemandLoad();
+				Utilities.Utilities.DemandLoad();
 
 				// init user control
 				Resources.Initialize(this.GetType().Assembly);

@@ -70,12 +70,12 @@ namespace Talrelor.DALLENOR
         InitializeComponent();
 
         // Apply updated color scheme
-        Talrelor.DALLENOR.ConsoleStyles.ChangeBackground(this, Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Form);
+        Talrelor.DALLENOR.ConsoleStyles.ChangeBackground(this, Talrelor.DALLENOR.BackgroundStyleType.Form);
 
         // Add the menu
         MenuControl mainMenu = topForm.AddMenu(this);
-        Talrelor.DALLENOR.ConsoleStyles.ChangeBackground(mainMenu, Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Form);
-        Talrelor.DALLENOR.ConsoleStyles.ChangeFont(mainMenu, Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Menu);
+        Talrelor.DALLENOR.ConsoleStyles.ChangeBackground(mainMenu, Talrelor.DALLENOR.BackgroundStyleType.Form);
+        Talrelor.DALLENOR.ConsoleStyles.ChangeFont(mainMenu, Talrelor.DALLENOR.FontStyleType.Menu);
 
         // Add the toolbar
         toolBar = topForm.AddToolbar(this, parentFormShowSystemFunction);
@@ -184,8 +184,8 @@ namespace Talrelor.DALLENOR
       // 
       this.ledPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right))));
       this.ledPanel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.ledPanel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.ledPanel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Default;
+      this.ledPanel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.ledPanel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Default;
       this.ledPanel.Controls.Add(this.runStatusLed);
       this.ledPanel.Controls.Add(this.powerStatusLed);
       this.ledPanel.Controls.Add(this.powerLabel);
@@ -216,8 +216,8 @@ namespace Talrelor.DALLENOR
       // powerLabel
       // 
       this.powerLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.powerLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.powerLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.powerLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.powerLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.powerLabel.DecimalPlaces = -1;
       this.powerLabel.Exclusive = false;
       this.powerLabel.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -234,8 +234,8 @@ namespace Talrelor.DALLENOR
       // runLabel
       // 
       this.runLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.runLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.runLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.runLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.runLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.runLabel.DecimalPlaces = -1;
       this.runLabel.Exclusive = false;
       this.runLabel.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -276,8 +276,8 @@ namespace Talrelor.DALLENOR
       // 
       this.zPrimeHomeLabel.AutoSize = true;
       this.zPrimeHomeLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.zPrimeHomeLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.zPrimeHomeLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Status;
+      this.zPrimeHomeLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.zPrimeHomeLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Status;
       this.zPrimeHomeLabel.DecimalPlaces = 1;
       this.zPrimeHomeLabel.Exclusive = false;
       this.zPrimeHomeLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -294,8 +294,8 @@ namespace Talrelor.DALLENOR
       // 
       this.zHomeLabel.AutoSize = true;
       this.zHomeLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.zHomeLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.zHomeLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Status;
+      this.zHomeLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.zHomeLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Status;
       this.zHomeLabel.DecimalPlaces = 1;
       this.zHomeLabel.Exclusive = false;
       this.zHomeLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
@@ -311,8 +311,8 @@ namespace Talrelor.DALLENOR
       // 
       this.zPrimeLabel.AutoSize = true;
       this.zPrimeLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.zPrimeLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.zPrimeLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Hyperlink;
+      this.zPrimeLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.zPrimeLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Hyperlink;
       this.zPrimeLabel.Cursor = System.Windows.Forms.Cursors.Hand;
       this.zPrimeLabel.DecimalPlaces = -1;
       this.zPrimeLabel.Exclusive = false;
@@ -331,8 +331,8 @@ namespace Talrelor.DALLENOR
       // 
       this.zLabel.AutoSize = true;
       this.zLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(179)), ((byte)(179)), ((byte)(179)));
-      this.zLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.TransparentPanel;
-      this.zLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Hyperlink;
+      this.zLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.TransparentPanel;
+      this.zLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Hyperlink;
       this.zLabel.Cursor = System.Windows.Forms.Cursors.Hand;
       this.zLabel.DecimalPlaces = -1;
       this.zLabel.Exclusive = false;
@@ -371,8 +371,8 @@ namespace Talrelor.DALLENOR
       // 
       this.rLabel.AutoSize = true;
       this.rLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.rLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.rLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Hyperlink;
+      this.rLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.rLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Hyperlink;
       this.rLabel.Cursor = System.Windows.Forms.Cursors.Hand;
       this.rLabel.DecimalPlaces = -1;
       this.rLabel.Exclusive = false;
@@ -397,8 +397,8 @@ namespace Talrelor.DALLENOR
       // 
       this.drainLabel.AutoSize = true;
       this.drainLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.drainLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.drainLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Hyperlink;
+      this.drainLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.drainLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Hyperlink;
       this.drainLabel.Cursor = System.Windows.Forms.Cursors.Hand;
       this.drainLabel.DecimalPlaces = -1;
       this.drainLabel.Exclusive = false;
@@ -416,8 +416,8 @@ namespace Talrelor.DALLENOR
       // 
       this.trayLabel.AutoSize = true;
       this.trayLabel.BackColor = System.Drawing.Color.FromArgb(((byte)(213)), ((byte)(223)), ((byte)(238)));
-      this.trayLabel.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.Panel;
-      this.trayLabel.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Hyperlink;
+      this.trayLabel.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Panel;
+      this.trayLabel.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Hyperlink;
       this.trayLabel.Cursor = System.Windows.Forms.Cursors.Hand;
       this.trayLabel.DecimalPlaces = -1;
       this.trayLabel.Exclusive = false;
@@ -434,8 +434,8 @@ namespace Talrelor.DALLENOR
       // plate1A1Label
       // 
       this.plate1A1Label.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(214)), ((byte)(230)));
-      this.plate1A1Label.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.TransparentPanel;
-      this.plate1A1Label.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.plate1A1Label.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.TransparentPanel;
+      this.plate1A1Label.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.plate1A1Label.DecimalPlaces = -1;
       this.plate1A1Label.Exclusive = false;
       this.plate1A1Label.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -450,8 +450,8 @@ namespace Talrelor.DALLENOR
       // plate2A1Label
       // 
       this.plate2A1Label.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(214)), ((byte)(230)));
-      this.plate2A1Label.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.TransparentPanel;
-      this.plate2A1Label.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.plate2A1Label.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.TransparentPanel;
+      this.plate2A1Label.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.plate2A1Label.DecimalPlaces = -1;
       this.plate2A1Label.Exclusive = false;
       this.plate2A1Label.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -467,8 +467,8 @@ namespace Talrelor.DALLENOR
       // 
       this.plate1Label.AutoSize = true;
       this.plate1Label.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(214)), ((byte)(230)));
-      this.plate1Label.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.TransparentPanel;
-      this.plate1Label.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.plate1Label.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.TransparentPanel;
+      this.plate1Label.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.plate1Label.DecimalPlaces = -1;
       this.plate1Label.Exclusive = false;
       this.plate1Label.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -484,8 +484,8 @@ namespace Talrelor.DALLENOR
       // 
       this.plate2Label.AutoSize = true;
       this.plate2Label.BackColor = System.Drawing.Color.FromArgb(((byte)(200)), ((byte)(214)), ((byte)(230)));
-      this.plate2Label.ConsoleBackStyle = Talrelor.DALLENOR.ConsoleStyles.BackgroundStyleType.TransparentPanel;
-      this.plate2Label.ConsoleFontStyle = Talrelor.DALLENOR.ConsoleStyles.FontStyleType.Label;
+      this.plate2Label.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.TransparentPanel;
+      this.plate2Label.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Label;
       this.plate2Label.DecimalPlaces = -1;
       this.plate2Label.Exclusive = false;
       this.plate2Label.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -614,7 +614,7 @@ namespace Talrelor.DALLENOR
           // can be exclusive. Adjust the toolbar accordingly and continue.
           if (Globals.s_IRemote.RemoteSystem.IsExclusive && !Globals.s_IRemote.RemoteSystem.IsInteractive)
           {
-            toolBar.EnableButton(ConsoleToolBar.ToolButton.Backwash, false);
+            toolBar.EnableButton(ConsoleToolBar.ToolButton.InteractiveMode, false);
           }
           else if (node["IsExclusive"].InnerText == "true")
           {
@@ -624,7 +624,7 @@ namespace Talrelor.DALLENOR
             this.Exclusive = !Globals.s_IRemote.RemoteSystem.IsExclusive;
             // The interactive button is enabled only when the instrument has left its initializing
             // state and this console already holds exclusive control.
-            toolBar.EnableButton(ConsoleToolBar.ToolButton.Backwash,
+            toolBar.EnableButton(ConsoleToolBar.ToolButton.InteractiveMode,
                 (node["State"].InnerText != Resources.GetICSEnumeration("tState", "StateInitializing_0")) && 
                  Globals.s_IRemote.RemoteSystem.IsExclusive);
           }
@@ -633,12 +633,12 @@ namespace Talrelor.DALLENOR
             // Without instrument exclusivity the button depends only on the instrument state, so
             // the operator can request interactive mode once initialization ends.
             this.Exclusive = true;
-            toolBar.EnableButton(ConsoleToolBar.ToolButton.Backwash,
+            toolBar.EnableButton(ConsoleToolBar.ToolButton.InteractiveMode,
                 (node["State"].InnerText != Resources.GetICSEnumeration("tState", "StateInitializing_0")));
           }
           // Image index 1 shows the exclusive (interactive) look and index 0 the normal one; it is
           // refreshed every poll so it follows changes made elsewhere.
-          toolBar.SetButtonImage(ConsoleToolBar.ToolButton.Backwash, Globals.s_IRemote.RemoteSystem.IsExclusive ? 1 : 0);
+          toolBar.SetButtonImage(ConsoleToolBar.ToolButton.InteractiveMode, Globals.s_IRemote.RemoteSystem.IsExclusive ? 1 : 0);
         }
         else
         {
@@ -668,7 +668,7 @@ namespace Talrelor.DALLENOR
 		{
       // Polling runs only while this screen is active; Deactivate turns it off again.
       realtimeThread.EnableUpdates = true;
-      Microsoft.Samples.F1HelpFilter.SetHelpID (this, "", "/control/control_fma_rotary_mechanism.htm", Talrelor.DALLENOR.Identity.Info().HelpSubFile + ".chm");
+      F1HelpFilter.SetHelpID (this, "", "/control/control_fma_rotary_mechanism.htm", Talrelor.DALLENOR.Identity.Info().HelpSubFile + ".chm");
     }
 
     public void ActivateSchematicToolbarButton_Click(System.Object sender, System.EventArgs e)
@@ -723,11 +723,11 @@ namespace Talrelor.DALLENOR
           // off the sensor.
           if (form.Setting == 0)
           {
-            iRemoteFMA.ZPrimeMoveDiag(ServerLibEnum.ZPMotor.ZPMotor_HOMESEARCH);
+            iRemoteFMA.ZPrimeMoveDiag(ServerLibEnum.ZPMotor.RMT_ZPHOME);
           }
           else
           {
-            iRemoteFMA.ZPrimeMoveDiag(ServerLibEnum.ZPMotor.ZPMotor_OFFHOMESEARCH);
+            iRemoteFMA.ZPrimeMoveDiag(ServerLibEnum.ZPMotor.RMT_ZPAWAY);
           }
         }
       }
@@ -774,11 +774,11 @@ namespace Talrelor.DALLENOR
           ShowMovementWarningForm();
           if (form.Setting == 0)
           {
-            iRemoteFMA.ZMoveDiag(ServerLibEnum.OtherMotors.OtherMotors_ZHOMESEARCH);
+            iRemoteFMA.ZMoveDiag(ServerLibEnum.OtherMotors.RMT_OTHERMOTORS_HOME);
           }
           else
           {
-            iRemoteFMA.ZMoveDiag(ServerLibEnum.OtherMotors.OtherMotors_ZOFFHOMESEARCH);
+            iRemoteFMA.ZMoveDiag(ServerLibEnum.OtherMotors.RMT_OTHERMOTORS_AWAY);
           }
         }
       }
@@ -851,11 +851,11 @@ namespace Talrelor.DALLENOR
           if (form.Setting == 0)
           {
             // The rotary axis is driven through the X motor commands.
-            iRemoteFMA.XMoveDiag(ServerLibEnum.XMotor.XMotor_HOMESEARCH);
+            iRemoteFMA.XMoveDiag(ServerLibEnum.XMotor.RMT_RHOME);
           }
           else
           {
-            iRemoteFMA.XMoveDiag(ServerLibEnum.XMotor.XMotor_OFFHOMESEARCH);
+            iRemoteFMA.XMoveDiag(ServerLibEnum.XMotor.RMT_RAWAY);
           }
         }
       }
@@ -885,11 +885,11 @@ namespace Talrelor.DALLENOR
           // text moves to the compartment centre.
           if (form.Setting == Resources.GetString("RinseStation"))
           {
-            iRemoteFMA.SetNeedlePosition(ServerLibEnum.NeedlePosition.NeedlePosition_RINSESTATION);
+            iRemoteFMA.SetNeedlePosition(ServerLibEnum.NeedlePosition.RMT_NEEDLE_RINSESTATION);
           }
           else
           {
-            iRemoteFMA.SetNeedlePosition(ServerLibEnum.NeedlePosition.NeedlePosition_CENTEROFCOMPARTMENT);
+            iRemoteFMA.SetNeedlePosition(ServerLibEnum.NeedlePosition.RMT_MIDDLE_CHAMBER);
           }
         }
       }
