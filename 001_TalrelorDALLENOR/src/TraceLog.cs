@@ -6,22 +6,24 @@ namespace Talrelor.DALLENOR
 {
   /// <summary>
   /// The console's trace log: one line per entry, appended to a file in the temp folder once
-  /// Initialize has named it, and to the .NET trace listeners always.
+  /// Initialize has named it, and to the .NET trace listeners always. A new trace starts the
+  /// file afresh once per run; later calls go on appending.
   /// </summary>
   public static class TraceLog
   {
     private static readonly object sync = new object();
     private static string path;
 
-    public static void Initialize(string fileName, bool append)
+    public static void Initialize(string fileName, bool newTrace)
     {
       lock (sync)
       {
-        path = Path.Combine(Path.GetTempPath(), fileName);
-        if (!append && File.Exists(path))
+        string file = Path.Combine(Path.GetTempPath(), fileName);
+        if (newTrace && file != path && File.Exists(file))
         {
-          File.Delete(path);
+          File.Delete(file);
         }
+        path = file;
       }
     }
 
