@@ -41,5 +41,17 @@ namespace Talrelor.DALLENOR
     {
       ResumeLayout(false);
     }
+
+    /// <summary>
+    /// Keeps the client size the form was laid out for: Mono takes a caption off it when the
+    /// window of a dialog without control box is made.
+    /// </summary>
+    protected override void CreateHandle()
+    {
+      System.Drawing.Size clientSize = ClientSize;
+      base.CreateHandle();
+      if (TopLevel && ClientSize != clientSize)
+        ClientSize = clientSize;
+    }
   }
 }

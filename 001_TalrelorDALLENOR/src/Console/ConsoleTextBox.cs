@@ -31,7 +31,7 @@ namespace Talrelor.DALLENOR
     private float value;
     private float minimum;
     private float maximum = 100f;
-    private uint decimalPlaces;
+    private uint decimalPlaces = 1;   // the designers write DecimalPlaces only when it is not 1
     private bool offIsZero;
 
     public ConsoleTextBox()
