@@ -33,6 +33,8 @@ namespace WFMAServerLib
         public static readonly string[] StateTexts = { "Initializing", "Idle", "Getting ready", "Ready", "Running", "Error" };
         public const string FunctionNone = "None";
         public const string FunctionDiagnostic = "Diagnostic";
+        public const string FunctionCalibrateTray = "Calibrate rotary tray";
+        public const string FunctionCalibrateFoot = "Calibrate needle foot";
         public const string FunctionCollection = "Running fraction collection";
         public const string TextWaitDoor = "Waiting for door to close";
         public const string BooleanOff = "Off";
@@ -126,7 +128,8 @@ namespace WFMAServerLib
         public bool CollectionRun, ManualCollection;
         public int CurrentPlate, CurrentIndex;
         public int StartedCollectionEvents;
-        public string Mode;                       // null, "XY", "Z", "TeachAbove" or "TeachIn"
+        public string Mode;                       // null, "XY", "Z", "TeachAbove", "TeachIn" or a running step's function
+        public int StepRun;                       // counts the tray and foot steps started
         public float[] Jog = new float[4];        // Z calibration: [0]; XY calibration: [1] R, [2] theta, [3] Z'
         public float TeachMm;
         public int TrayStep;
@@ -341,6 +344,8 @@ namespace WFMAServerLib
                     return FunctionNone;
                 if (CollectionRun)
                     return FunctionCollection;
+                if (Mode == FunctionCalibrateTray || Mode == FunctionCalibrateFoot)
+                    return Mode;
                 return Mode != null ? FunctionDiagnostic : FunctionNone;
             }
         }

@@ -1,7 +1,8 @@
 // Stand-in for the FMA device's COM server library (WFMAServerLib), which these machines lack.
-// FMAServerClass is a simulated fraction-manager instrument: every command completes at once,
-// changes the instrument's state (FMAInstrumentState.cs) and publishes the new status through
-// ICSStatus; a refused command leaves the state unchanged and publishes an exception event.
+// FMAServerClass is a simulated fraction-manager instrument: every command completes at once
+// (a tray or foot calibration step runs for a moment, reporting its function), changes the
+// instrument's state (FMAInstrumentState.cs) and publishes the new status through ICSStatus;
+// a refused command leaves the state unchanged and publishes an exception event.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -439,10 +440,14 @@ namespace WFMAServerLib
         /// </summary>
         public void CalibrateTray(int stepNumber)
         {
-            Command(s =>
+            RunStep(FMAInstrumentState.FunctionCalibrateTray, s =>
             {
                 Check(stepNumber == 1 || stepNumber == 2, "CalibrateTray: the step must be 1 or 2");
                 s.RequireIdle("CalibrateTray");
+                if (stepNumber == 2 && s.TrayStep != 1)
+                    FMAInstrumentState.Refuse(FMAInstrumentState.CodeNotAllowedNow, "CalibrateTray: do step 1 first");
+            }, s =>
+            {
                 if (stepNumber == 1)
                 {
                     s.TrayDeg = 0;
@@ -450,8 +455,6 @@ namespace WFMAServerLib
                 }
                 else
                 {
-                    if (s.TrayStep != 1)
-                        FMAInstrumentState.Refuse(FMAInstrumentState.CodeNotAllowedNow, "CalibrateTray: do step 1 first");
                     s.RotaryTrayOffset = s.TrayDeg > 180 ? s.TrayDeg - 360 : s.TrayDeg;
                 }
                 s.TrayStep = stepNumber;
@@ -460,7 +463,7 @@ namespace WFMAServerLib
 
         public void GetCalibrateTrayResults(out string resultsXml)
         {
-            resultsXml = Read(s => s.RotaryTrayOffset == null
+            resultsXml = Read(s => s.RotaryTrayOffset == null || s.TrayStep == 1
                 ? FMAInstrumentState.ResultsXml("CalibrateRotaryTrayResults", "The rotary tray has not been calibrated", null)
                 : FMAInstrumentState.ResultsXml("CalibrateRotaryTrayResults", null, "RotaryTrayOffset", s.RotaryTrayOffset.Value));
         }
@@ -468,12 +471,44 @@ namespace WFMAServerLib
         /// <summary>The foot offset is where the needle tip stands as the Z calibration left it (0 before one).</summary>
         public void CalibrateFoot()
         {
-            Command(s =>
+            RunStep(FMAInstrumentState.FunctionCalibrateFoot, s => s.RequireIdle("CalibrateFoot"), s =>
             {
-                s.RequireIdle("CalibrateFoot");
                 s.NeedleFootOffset = s.NeedleZAxisOffset ?? 0f;
                 s.ZHome = true;
             });
+        }
+
+        /// <summary>How long a tray or foot calibration step runs before it completes.</summary>
+        private const int StepMilliseconds = 2000;
+
+        /// <summary>
+        /// Starts a calibration step if check lets it: the instrument reports function as running
+        /// for StepMilliseconds, then complete changes the state; a reset in between aborts it.
+        /// </summary>
+        private void RunStep(string function, Action<FMAInstrumentState> check, Action<FMAInstrumentState> complete)
+        {
+            int run = 0;
+            Command(s =>
+            {
+                check(s);
+                s.Mode = function;
+                run = ++s.StepRun;
+            });
+            if (run == 0)
+                return;
+            System.Threading.Thread step = new System.Threading.Thread(() =>
+            {
+                System.Threading.Thread.Sleep(StepMilliseconds);
+                Command(s =>
+                {
+                    if (s.Mode != function || s.StepRun != run)
+                        return;
+                    s.Mode = null;
+                    complete(s);
+                });
+            });
+            step.IsBackground = true;
+            step.Start();
         }
 
         public void GetCalibrateFootResults(out string resultsXml)
