@@ -1,6 +1,4 @@
-using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Talrelor.DALLENOR
@@ -21,7 +19,6 @@ namespace Talrelor.DALLENOR
 
     private bool offline;
     private bool exclusive;
-    private Size designedClientSize;
 
     public bool Offline
     {
@@ -43,17 +40,6 @@ namespace Talrelor.DALLENOR
     public void EndInit()
     {
       ResumeLayout(false);
-      designedClientSize = ClientSize;
-    }
-
-    /// <summary>
-    /// A dialog keeps the client size its designer gave it once its window, with the caption the
-    /// window system adds, exists (Mono sizes a caption-less ControlBox=false form without it).
-    /// </summary>
-    protected override void OnLoad(EventArgs e)
-    {
-      if (TopLevel && !designedClientSize.IsEmpty) ClientSize = designedClientSize;
-      base.OnLoad(e);
     }
 
     /// <summary>
