@@ -21,6 +21,7 @@ namespace Talrelor.HostConsole
         public readonly FlowLayoutPanel SystemView = new FlowLayoutPanel();
         private readonly Timer systemGuiTimer = new Timer();
         private readonly IStatusControl statusControl;
+        private Form frontChild;
 
         public MainForm(string instrumentId)
         {
@@ -90,12 +91,30 @@ namespace Talrelor.HostConsole
             SystemView.BringToFront();
         }
 
+        /// <summary>
+        /// Frozen while the plug-in brings a form to the front. Mono raises no Activated or
+        /// Deactivate when a shown MDI child is brought to the front, so the child in front before
+        /// is deactivated and the new one activated here, as Windows does.
+        /// </summary>
         public bool FreezePainting
         {
             set
             {
-                if (value) SuspendLayout();
-                else ResumeLayout();
+                if (value)
+                {
+                    SuspendLayout();
+                    frontChild = ActiveMdiChild;
+                }
+                else
+                {
+                    ResumeLayout();
+                    Form child = ActiveMdiChild;
+                    if (frontChild != null && child != null && child != frontChild)
+                    {
+                        frontChild.BringToFront();
+                        child.Activate();
+                    }
+                }
             }
         }
 
@@ -104,12 +123,13 @@ namespace Talrelor.HostConsole
             Text = "Console - " + caption;
         }
 
+        /// <summary>
+        /// The schematic forms are drawn 840 wide: the system view makes room for them until the
+        /// System button shows it again.
+        /// </summary>
         public void SetSchematicSize()
         {
-            if (ActiveMdiChild != null)
-            {
-                ActiveMdiChild.WindowState = FormWindowState.Maximized;
-            }
+            SystemView.Visible = false;
         }
 
         [STAThread]
