@@ -34,6 +34,31 @@ namespace Talrelor.DALLENOR
     }
 
     /// <summary>
+    /// The languages whose own names the chromatography database gives its fields.
+    /// </summary>
+    public enum LocalLanguage
+    {
+      English, Chinese, Japanese, Korean
+    }
+
+    /// <summary>
+    /// The language of the culture strings are looked up in.
+    /// </summary>
+    public static LocalLanguage Language
+    {
+      get
+      {
+        switch (culture.TwoLetterISOLanguageName)
+        {
+          case "zh": return LocalLanguage.Chinese;
+          case "ja": return LocalLanguage.Japanese;
+          case "ko": return LocalLanguage.Korean;
+          default: return LocalLanguage.English;
+        }
+      }
+    }
+
+    /// <summary>
     /// The format numbers are shown and read in: the current culture's.
     /// </summary>
     public static System.IFormatProvider NumericFormat

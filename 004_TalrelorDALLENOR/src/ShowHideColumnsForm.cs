@@ -6,10 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Samples;
 
-using Talrelor.DALLENOR.I18n;
-using Talrelor.DALLENOR.ExceptionServices;
-using Talrelor.DALLENOR.Instrument.Types.ConsoleControls;
-using Talrelor.DALLENOR.ConsoleExtensions;
 namespace Talrelor.DALLENOR
 {
     /// <summary>

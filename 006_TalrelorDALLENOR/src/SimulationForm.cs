@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using Talrelor.UI.Plotting;
+using SortOrder = System.Windows.Forms.SortOrder;
 using Talrelor.UI.Plotting.SimulationPlot;
 using Microsoft.Samples;
 

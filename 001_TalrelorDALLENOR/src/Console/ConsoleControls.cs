@@ -16,7 +16,7 @@ namespace Talrelor.DALLENOR
     public enum NumericFormatEnum
     {
       Invariant, SystemNeutral, English, F, Fixed, Format, Double, G, GeneralNumberFormat, Pad, None, Standard,
-      String, Visible
+      String, Visible, Decimal, Default, General, ValueFormat
     }
 
     private readonly ConsoleLook look;
@@ -82,6 +82,13 @@ namespace Talrelor.DALLENOR
 
     public void BeginInit() { look.BeginInit(); }
     public void EndInit() { look.EndInit(); }
+  }
+
+  /// <summary>
+  /// A group box of console controls (the forms recolour it and its children).
+  /// </summary>
+  public class ConsoleGroupBox : GroupBox
+  {
   }
 
   /// <summary>

@@ -18,7 +18,7 @@ namespace Talrelor.DALLENOR
     /// </summary>
     public enum InitializationTypeEnum
     {
-      Default, Text, InvariantText, Numeric, Eager, NoInitialization
+      Default, Text, InvariantText, Numeric, Eager, NoInitialization, AutoResource, Last, None
     }
 
     private static readonly Color ErrorColor = Color.FromArgb(255, 200, 200);
@@ -33,6 +33,7 @@ namespace Talrelor.DALLENOR
     private float maximum = 100f;
     private uint decimalPlaces;
     private bool offIsZero;
+    private bool isSimpleText;
 
     public ConsoleTextBox()
     {
@@ -78,6 +79,15 @@ namespace Talrelor.DALLENOR
     }
 
     /// <summary>
+    /// True for a box of plain text (a name, a password): any text is accepted.
+    /// </summary>
+    public bool IsSimpleText
+    {
+      get { return isSimpleText; }
+      set { isSimpleText = value; Validate(); }
+    }
+
+    /// <summary>
     /// True while the text is not an acceptable number.
     /// </summary>
     public bool HasError
@@ -95,6 +105,7 @@ namespace Talrelor.DALLENOR
       set
       {
         this.value = value;
+        if (isSimpleText) return;
         settingText = true;
         Text = value.ToString("F" + decimalPlaces, DallenorResources.NumericFormat);
         settingText = false;
@@ -133,6 +144,11 @@ namespace Talrelor.DALLENOR
     private void Validate()
     {
       if (initializing) return;
+      if (isSimpleText)
+      {
+        HasError = false;
+        return;
+      }
       float number;
       bool ok = float.TryParse(Text, NumberStyles.Float, DallenorResources.NumericFormat, out number)
         && Math.Round((decimal)number, (int)decimalPlaces) == (decimal)number
