@@ -6,6 +6,10 @@ using System.Windows.Forms;
 using Talrelor.HostConsole;
 using Xunit;
 
+// Windows Forms under Mono keeps one window system state for the process: the tests that show
+// windows (the console host's, the add-in's) must not run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Talrelor.Tests
 {
   /// <summary>
