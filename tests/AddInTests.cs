@@ -22,9 +22,9 @@ namespace Talrelor.Tests
       "ThresholdSlopeLogic", "DataChannelLogic", "MaxPeakWidth", "CollectWaste", "WasteVesselFillMode", "WasteVesselFill",
       "Flush", "Description" };
 
-    private const string Channels = "<DataChannels><DataChannel>PDA 254.0 nm</DataChannel><DataChannel>PDA 280.0 nm</DataChannel></DataChannels>";
+    internal const string Channels = "<DataChannels><DataChannel>PDA 254.0 nm</DataChannel><DataChannel>PDA 280.0 nm</DataChannel></DataChannels>";
 
-    private static string Method(string rows = "")
+    internal static string Method(string rows = "")
     {
       string xml = "<MethodParameters>";
       foreach (string column in Columns) xml += "<" + column + "ColumnVisible>true</" + column + "ColumnVisible>";
@@ -38,12 +38,12 @@ namespace Talrelor.Tests
       return doc.DocumentElement.SelectSingleNode(name).InnerText;
     }
 
-    private static T Get<T>(object form, string field)
+    internal static T Get<T>(object form, string field)
     {
       return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
 
-    private static void OnUiThread(Action action)
+    internal static void OnUiThread(Action action)
     {
       Exception error = null;
       Thread thread = new Thread(() => { try { action(); } catch (Exception ex) { error = ex; } });
@@ -57,7 +57,7 @@ namespace Talrelor.Tests
     /// Runs call while a timer plays each step on the top form once it is of the step's type. A
     /// step opens a nested dialog through BeginInvoke, so that the timer goes on ticking.
     /// </summary>
-    private static void Drive(Action call, params KeyValuePair<Type, Action<Form>>[] steps)
+    internal static void Drive(Action call, params KeyValuePair<Type, Action<Form>>[] steps)
     {
       Queue<KeyValuePair<Type, Action<Form>>> queue = new Queue<KeyValuePair<Type, Action<Form>>>(steps);
       Exception error = null;
@@ -85,17 +85,17 @@ namespace Talrelor.Tests
       Assert.Empty(queue);
     }
 
-    private static KeyValuePair<Type, Action<Form>> Step<T>(Action<T> step) where T : Form
+    internal static KeyValuePair<Type, Action<Form>> Step<T>(Action<T> step) where T : Form
     {
       return new KeyValuePair<Type, Action<Form>>(typeof(T), f => step((T)f));
     }
 
-    private static void Click(Form form, string button)
+    internal static void Click(Form form, string button)
     {
       ((Button)form.Controls.Find(button, true)[0]).PerformClick();
     }
 
-    private static DataGridView Grid(Form form)
+    internal static DataGridView Grid(Form form)
     {
       return (DataGridView)form.Controls.Find("collectionEventTableDataGridView", true)[0];
     }

@@ -21,6 +21,8 @@ namespace Talrelor.DALLENOR
         private ConsoleButton cancelButton;
         private string helpFileName = "";
         private string helpKeyword = "";
+        // Kept at OK: under Mono the tree forgets its selection once the closed dialog's window goes.
+        private string project = null;
 
         /// <summary>
         /// Each project is a backslash-separated path; the full path becomes the node key and the
@@ -208,7 +210,7 @@ namespace Talrelor.DALLENOR
             {
                 // Returns the full path key rather than the displayed text, and null unless the
                 // dialog closed with OK.
-                return ((this.DialogResult == DialogResult.OK) ? this.projectTreeView.SelectedNode.Name : null);
+                return ((this.DialogResult == DialogResult.OK) ? this.project : null);
             }
         }
 
@@ -261,6 +263,7 @@ namespace Talrelor.DALLENOR
 
 	    private void OkButton_Click(object sender, EventArgs e)
 	    {
+		    this.project = this.projectTreeView.SelectedNode.Name;
 		    this.DialogResult = DialogResult.OK;
 		    this.Close();
 	    }

@@ -277,7 +277,6 @@ namespace Talrelor.DALLENOR
       this.okButton.BackColor = System.Drawing.Color.GreenYellow;
       this.okButton.ConsoleBackStyle = Talrelor.DALLENOR.BackgroundStyleType.Window;
       this.okButton.ConsoleFontStyle = Talrelor.DALLENOR.FontStyleType.Facade;
-      this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.okButton.Enabled = false;
       this.okButton.Exclusive = false;
       this.okButton.FlatStyle = System.Windows.Forms.FlatStyle.System;

@@ -1442,9 +1442,10 @@ namespace Talrelor.DALLENOR
                             break;
                         }
 
-                    // Outside every data-channel window the collect state resets. The first point
-                    // inside the next window then opens a new fraction when it collects.
-                    if (collectionTrigger == null)// not inside any of the trigger gate areas
+                    // Outside every data-channel window the collect state resets; a fraction still
+                    // open there ends at this point. The first point inside the next window then
+                    // opens a new fraction when it collects.
+                    if (collectionTrigger == null && !previousCollect)// not inside any of the trigger gate areas
                     {
                         previousCollect = false;
                         continue;
@@ -1456,7 +1457,7 @@ namespace Talrelor.DALLENOR
                     // Merges the collect decisions of all selected channels at this time. Channels
                     // whose nearest point has no trigger applied are skipped. When none apply,
                     // collect stays false.
-                    for (int j = 0; j < collectionDataChannels.Count; j++)
+                    for (int j = 0; collectionTrigger != null && j < collectionDataChannels.Count; j++)
                     {
                         CollectionDataPoint collectionDataPoint = collectionDataChannels[j].GetClosestCollectionDataPoint(
                             checkedChannelWithMostDataPoints.collectionDataPoints[i].timeMin);
@@ -1598,6 +1599,7 @@ namespace Talrelor.DALLENOR
                         {
                             if (collectionActions[i].action == CollectionAction.Actions.StartPeakCollectionAction)
                             {
+                                peakIsInsideTimeFrame = true;
                                 // A gap before a peak becomes waste only when it is longer than
                                 // ShortestCollectionDurationMin, which is 0.03 min or 1.8 s.
                                 // Example: window 2.0 to 5.0 with a peak at 2.5 to 3.0 gives waste
@@ -1649,8 +1651,8 @@ namespace Talrelor.DALLENOR
                             }
                         }
                     }
-                    // When no waste segment was added inside this window, the whole window from
-                    // start to end becomes one waste segment.
+                    // When no peak starts inside this window, the whole window from start to end
+                    // becomes one waste segment.
                     if (!peakIsInsideTimeFrame)
                     {// no peak inside the timeframe: the whole timeframe is waste
                         CollectionAction __collectionAction = new CollectionAction();
@@ -1692,7 +1694,7 @@ namespace Talrelor.DALLENOR
                                 __collectionActions.Add(__collectionAction);
                             }
                         }
-                        else
+                        if (i == 0 || i < collectionTriggers.Count - 1)
                         {
                             if (i == 0)// in case of the presence of preceeding waste
                             {
@@ -1713,7 +1715,7 @@ namespace Talrelor.DALLENOR
                             // Adds waste between two windows when their gap is at least 0.03 min.
                             // Example: one window ends at 4.0 and the next starts at 4.02, so no
                             // waste is added.
-                            if (collectionTriggers[i].endTime < collectionTriggers[i + 1].startTime && collectionTriggers[i + 1].startTime - collectionTriggers[i].endTime 
+                            if (i < collectionTriggers.Count - 1 && collectionTriggers[i].endTime < collectionTriggers[i + 1].startTime && collectionTriggers[i + 1].startTime - collectionTriggers[i].endTime 
                                     >= ShortestCollectionDurationMin)
                             {
                                 CollectionAction __collectionAction = new CollectionAction();
