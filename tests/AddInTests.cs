@@ -301,16 +301,18 @@ namespace Talrelor.Tests
           "<CollectionEvent><Action>Collect</Action><StartTime>3</StartTime><EndTime>5</EndTime><DataChannel>PDA 254.0 nm</DataChannel>" +
           "<StartThreshold>2</StartThreshold><EndThreshold>1</EndThreshold><ThresholdSlopeLogic>AND</ThresholdSlopeLogic><DataChannelLogic>AND</DataChannelLogic></CollectionEvent>" +
           "<CollectionEvent><Action>Collect</Action><StartTime>3</StartTime><EndTime>5</EndTime><DataChannel>PDA 280.0 nm</DataChannel>" +
-          "<StartSlope>0.5</StartSlope><EndSlope>-0.5</EndSlope><DataChannelLogic>OR</DataChannelLogic><CollectWaste>true</CollectWaste></CollectionEvent>";
+          "<StartSlope>0.5</StartSlope><EndSlope>-0.5</EndSlope><DataChannelLogic>OR</DataChannelLogic><CollectWaste>true</CollectWaste></CollectionEvent>" +
+          // a row filled in last that comes first in time
+          "<CollectionEvent><Action>Collect</Action><StartTime>0.2</StartTime><EndTime>0.8</EndTime></CollectionEvent>";
         CollectionEventTableSimulationForm form = new CollectionEventTableSimulationForm(Method(rows), Channels);
         List<CollectionTrigger> triggers = (List<CollectionTrigger>)typeof(CollectionEventTableSimulationForm)
           .GetMethod("GetCollectionTriggers", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-        Assert.Equal(3, triggers.Count);
-        Assert.False(triggers[0].hasDataChannel);
-        Assert.True(triggers[1].hasThreshold && !triggers[1].hasSlope && triggers[1].thresholdSlopeLogic && !triggers[1].dataChannelLogic);
-        Assert.Equal(2.0, triggers[1].startThreshold);
-        Assert.True(triggers[2].isSecondary && triggers[2].hasSlope && !triggers[2].hasThreshold && triggers[2].dataChannelLogic && triggers[2].collectWaste);
-        Assert.Equal("PDA 280.0 nm", triggers[2].dataChannelDescription);
+        Assert.Equal(new[] { 0.2, 1.0, 3.0, 3.0 }, triggers.Select(trigger => trigger.startTime));
+        Assert.False(triggers[1].hasDataChannel);
+        Assert.True(triggers[2].hasThreshold && !triggers[2].hasSlope && triggers[2].thresholdSlopeLogic && !triggers[2].dataChannelLogic);
+        Assert.Equal(2.0, triggers[2].startThreshold);
+        Assert.True(triggers[3].isSecondary && triggers[3].hasSlope && !triggers[3].hasThreshold && triggers[3].dataChannelLogic && triggers[3].collectWaste);
+        Assert.Equal("PDA 280.0 nm", triggers[3].dataChannelDescription);
         form.Dispose();
       });
     }

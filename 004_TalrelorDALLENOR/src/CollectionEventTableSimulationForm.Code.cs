@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -428,7 +429,8 @@ namespace Talrelor.DALLENOR
         /// <summary>
         /// The collect rows with both times as the simulation's triggers. A row with a data channel
         /// detects peaks by the threshold and slope values it has in shown columns; a row with the
-        /// same window as an earlier one is secondary to it.
+        /// same window as an earlier one is secondary to it. The simulation takes consecutive
+        /// triggers as neighbours in time, so they are handed over in order of start time.
         /// </summary>
         private List<CollectionTrigger> GetCollectionTriggers()
         {
@@ -473,7 +475,7 @@ namespace Talrelor.DALLENOR
                 collectionTrigger.collectWaste = CollectWasteColumn.Visible && row.Cells[CollectWasteColumn.Index].Value is bool && (bool)row.Cells[CollectWasteColumn.Index].Value;
                 collectionTriggers.Add(collectionTrigger);
             }
-            return collectionTriggers;
+            return collectionTriggers.OrderBy(trigger => trigger.startTime).ToList();
         }
 
         private static double? GetShownNumber(DataGridViewRow row, DataGridViewColumn column)

@@ -47,5 +47,15 @@ namespace Talrelor.DALLENOR
             progressBar.Value = progressBar.Value < progressBar.Maximum ? progressBar.Value + 1 : 0;
             progressBar.Refresh();
         }
+
+        /// <summary>
+        /// Takes the window away. The dialogs that show it are modal, and Mono ignores the close
+        /// of a modeless window while a modal dialog it is not a child of is active; disposing it
+        /// takes it away there as well.
+        /// </summary>
+        public new void Close()
+        {
+            Dispose();
+        }
     }
 }

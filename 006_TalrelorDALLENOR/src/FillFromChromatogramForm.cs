@@ -654,8 +654,8 @@ namespace Talrelor.DALLENOR
     }
 
     /// <summary>
-    /// Empty until OK is pressed. After OK, this is the checked peaks, or null as set in
-    /// OkButton_Click.
+    /// The checked peaks once OK has closed the dialog; OkButton_Click closes it only with 1 to
+    /// 100 peaks checked.
     /// </summary>
     public List<FillFromChromatogramPeak> Peaks
     {
