@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -32,6 +34,16 @@ namespace Talrelor.Tests
     private void Select(TreeNode node)
     {
       host.On(() => host.Main.Navigator.SelectedNode = node);
+    }
+
+    /// <summary>The processes running the console program, found by their command lines.</summary>
+    private static int[] Consoles()
+    {
+      return Process.GetProcesses().Select(p => p.Id).Where(id =>
+      {
+        try { return File.ReadAllText("/proc/" + id + "/cmdline").Contains(Connection.ConsoleProgram); }
+        catch (IOException) { return false; }
+      }).ToArray();
     }
 
     [Fact]
@@ -155,6 +167,13 @@ namespace Talrelor.Tests
       string file = "", keyword = "";
       F1HelpFilter.GetHelpID(ref file, ref keyword);
       Assert.Equal("wfma.chm", file);
+
+      // Hosted outside the console program, the menu starts it from beside the framework.
+      int[] before = Consoles();
+      host.On(() => ConsoleHost.Call(panel, "LaunchConsoleMenu_Click", panel, EventArgs.Empty));
+      int started = 0;
+      host.Until(() => (started = Consoles().Except(before).FirstOrDefault()) != 0, "the console program");
+      Process.GetProcessById(started).Kill();
     }
 
     [Fact]
