@@ -306,7 +306,8 @@ namespace Talrelor.Tests
       Click(next);
       host.Until(() => step.Text == "Step 2 of 3:" && next.Enabled && next.Text == "Next", "step 2");
       Assert.StartsWith("Insert the calibration pin", host.On(() => instruction.Text));
-      Assert.Equal("", host.On(() => offset.Text));
+      // Before the pin step the results carry the offset the instrument holds: none yet.
+      Assert.Equal("0.0", host.On(() => offset.Text));
       Assert.Equal("0", Status("TrayPositionDeg"));
 
       host.Main.Server.SetTrayPosition(357);

@@ -145,6 +145,10 @@ namespace WFMAServerLib
         {
             ConfigId = configId;
             ResetNVRam();
+            // An instrument in use has had its XY (R, theta, Z') calibration done, which this
+            // software has no dialog for; the needle Z axis is calibrated in the console.
+            RCalibrated = ThetaCalibrated = ZpCalibrated = true;
+            XYZpOffsets = new float[3];
             int hash = configId.IndexOf('#');
             SerialNumber = hash < 0 ? "" : configId.Substring(hash + 1).Trim();
             Reset();
@@ -477,14 +481,14 @@ namespace WFMAServerLib
             return sb.Append("</FractionManagerConfiguration>").ToString();
         }
 
-        /// <summary>Results XML: the named values when done, otherwise Completed false and a message saying so.</summary>
+        /// <summary>Results XML: Completed, false with a message saying so when not done, then the named values.</summary>
         public static string ResultsXml(string root, string notDoneMessage, params object[] namesAndValues)
         {
             StringBuilder sb = new StringBuilder("<" + root + ">");
-            Add(sb, "Completed", namesAndValues != null);
-            if (namesAndValues == null)
+            Add(sb, "Completed", notDoneMessage == null);
+            if (notDoneMessage != null)
                 Add(sb, "Message", notDoneMessage);
-            else
+            if (namesAndValues != null)
                 for (int i = 0; i < namesAndValues.Length; i += 2)
                 {
                     object value = namesAndValues[i + 1];

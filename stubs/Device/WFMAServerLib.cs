@@ -463,9 +463,9 @@ namespace WFMAServerLib
 
         public void GetCalibrateTrayResults(out string resultsXml)
         {
-            resultsXml = Read(s => s.RotaryTrayOffset == null || s.TrayStep == 1
-                ? FMAInstrumentState.ResultsXml("CalibrateRotaryTrayResults", "The rotary tray has not been calibrated", null)
-                : FMAInstrumentState.ResultsXml("CalibrateRotaryTrayResults", null, "RotaryTrayOffset", s.RotaryTrayOffset.Value));
+            resultsXml = Read(s => FMAInstrumentState.ResultsXml("CalibrateRotaryTrayResults",
+                s.RotaryTrayOffset == null || s.TrayStep == 1 ? "The rotary tray has not been calibrated" : null,
+                "RotaryTrayOffset", s.RotaryTrayOffset ?? 0f));
         }
 
         /// <summary>The foot offset is where the needle tip stands as the Z calibration left it (0 before one).</summary>

@@ -3,7 +3,8 @@
 // server side in-process for one instrument id, hands it to the framework's remote system, loads
 // FMAFormManager through its interfaces into an MDI main window with a navigator, shows the
 // system view (control panel, status control, instrument image, leak detector controls) and
-// updates the system view (its LEDs and status control) on a timer.
+// updates the system view (its LEDs and status control) on a timer. Its Instrument menu plays
+// the acquisition software's and the instrument's part: a collection run, the door, a leak.
 using System;
 using System.Drawing;
 using System.Reflection;
@@ -62,6 +63,8 @@ namespace Talrelor.HostConsole
             Controls.Add(SystemView);
             Controls.Add(Navigator);
 
+            Menu = new MainMenu(new MenuItem[] { InstrumentMenu(instrumentId) });
+
             systemGuiTimer.Interval = 1000;
             systemGuiTimer.Tick += delegate
             {
@@ -83,6 +86,28 @@ namespace Talrelor.HostConsole
                     type.GetMethod("Initialize", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { assembly });
                 }
             }
+        }
+
+        /// <summary>
+        /// What the acquisition software and the instrument itself do in the real system: start
+        /// and end a collection run, open the compartment door, raise a leak. The checks show the
+        /// device's state when the menu opens.
+        /// </summary>
+        private static MenuItem InstrumentMenu(string instrumentId)
+        {
+            WFMAServerLib.FMAServerClass device = new WFMAServerLib.FMAServerClass();
+            device.Identify(instrumentId, -1);
+            MenuItem instrument = new MenuItem("Instrument");
+            MenuItem run = instrument.MenuItems.Add("Collection run", delegate { device.CollectionRunning = !device.CollectionRunning; });
+            MenuItem door = instrument.MenuItems.Add("Door open", delegate { device.DoorOpen = !device.DoorOpen; });
+            MenuItem leak = instrument.MenuItems.Add("Leak", delegate { device.LeakDetected = !device.LeakDetected; });
+            instrument.Popup += delegate
+            {
+                run.Checked = device.CollectionRunning;
+                door.Checked = device.DoorOpen;
+                leak.Checked = device.LeakDetected;
+            };
+            return instrument;
         }
 
         private void ShowSystem(object sender, EventArgs e)
