@@ -182,8 +182,8 @@ namespace Talrelor.UI.Plotting
                     {
                         // Width follows height times the plot area aspect. On a 400x200 area, a 50
                         // drag in Y gives an X of 100. The X direction follows the sign of the
-                        // vertical drag.
-                        v.X = v.Y * Plot.PlotArea.AbsWidth / Plot.PlotArea.AbsHeight;
+                        // horizontal drag.
+                        v.X = (v.X < 0 ? -1 : 1) * Math.Abs(v.Y) * Plot.PlotArea.AbsWidth / Plot.PlotArea.AbsHeight;
                         SecondPosition = FirstPosition + v;
                     }
 
