@@ -62,6 +62,8 @@ namespace Talrelor.UI.Plotting
 		public DataPoints(IEnumerable<DataPoint> list)
 			: base(list)
 		{
+			Initialize();
+			GetStatistics();
 		}
 
 		protected virtual void Initialize()
@@ -296,9 +298,11 @@ namespace Talrelor.UI.Plotting
 			else
 			{
 				// The step is taken from the neighbour before index, or from the first pair when
-				// index is 0.
+				// index is 0. A point with a neighbour after it also has that step checked.
 				double dx = (index == 0) ? this[1].X - this[0].X : this[index].X - this[index - 1].X;
 				CheckSortOrder(dx);
+				if (index > 0 && index < Count - 1)
+					CheckSortOrder(this[index + 1].X - this[index].X);
 			}
 		}
 
