@@ -469,7 +469,7 @@ namespace Talrelor.UI.Plotting
                 Brush fill = GetFill(pp.DataPointIndex);
                 if (fill == null)
                     fill = pp.IsHidingOthers ? Brushes.Red : Brushes.Black;
-                list.Add(new BrushPenGeometry(fill, null, geo));
+                list.Add(new BrushPenGeometry(fill, GetOutline(pp.DataPointIndex), geo));
             }
 
             return list;
