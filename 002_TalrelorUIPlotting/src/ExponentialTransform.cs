@@ -86,6 +86,13 @@ namespace Talrelor.UI.Plotting
             return t1.BackTransform(tempValue);
         }
 
-        public object Clone() { return this.MemberwiseClone(); }
+        public object Clone()
+        {
+            ExponentialTransform copy = (ExponentialTransform)this.MemberwiseClone();
+            copy.t1 = new LinearTransform();
+            copy.t2 = new LinearTransform();
+            copy.Init(rangeFrom, rangeTo);
+            return copy;
+        }
     }
 }
