@@ -151,7 +151,7 @@ namespace Talrelor.Tests
             Tickmark[] ticks = new IRTickmarksGenerator().GetTickmarks(new DoubleRange(1000, 3000), 400);
             double[] values = ticks.Select(t => t.Value).ToArray();
             Assert.Equal(Enumerable.Range(0, 10).Select(i => 1000 + 100.0 * i), values.Where(v => v < 2000));
-            Assert.Equal(Enumerable.Range(0, 6).Select(i => 2000 + 100.0 / IRTransform.CF * i), values.Where(v => v >= 2000));
+            Assert.Equal(Enumerable.Range(0, 6).Select(i => 2000 + 100.0 * IRTransform.CF * i), values.Where(v => v >= 2000));
             Assert.Equal(new double[] { 1000, 1500, 2000, 3000 }, ticks.Where(t => t.IsMajor).Select(t => t.Value));
         }
 

@@ -26,7 +26,7 @@ namespace Talrelor.UI.Plotting
             dr.From = 2000.0 + ((dataRange.From - 2000.0) * IRTransform.CF);
 
             int minNumberOfMinorTickmarks = 4;
-            double spacing = GetTickmarkSpacing(dr, length, ref minNumberOfMinorTickmarks, false);
+            double spacing = GetTickmarkSpacing(dr, length, ref minNumberOfMinorTickmarks, false) / IRTransform.CF;
             double minorSpacing = spacing / (minNumberOfMinorTickmarks + 1.0);
             // Values within 1% of the minor spacing from a multiple of spacing count as major. A
             // minor spacing of 20 gives a tolerance of 0.2.
@@ -42,13 +42,13 @@ namespace Talrelor.UI.Plotting
             bool powerHasChanged = true;
             for (double value = min * minorSpacing; value < dataRange.Max + minorSpacingThreshold; value += minorSpacing)
             {
-                // From 2000 on, both spacings are divided by CF once, so ticks above 2000 use the
+                // From 2000 on, both spacings are multiplied by CF once, so ticks above 2000 use the
                 // other spacing.
                 if (powerHasChanged && value >= 2000.0)
                 {
                     powerHasChanged = false;
-                    minorSpacing /= IRTransform.CF;
-                    spacing /= IRTransform.CF;
+                    minorSpacing *= IRTransform.CF;
+                    spacing *= IRTransform.CF;
                 }
                 Tickmark tm = new Tickmark();
                 tm.Value = value;

@@ -6,9 +6,9 @@ namespace Talrelor.UI.Plotting
     public static class IRTransform
     {
         /// <summary>
-        /// Scale of the part above 2000 cm-1 relative to the part below it: one unit above 2000
-        /// takes half the length of one unit below.
+        /// Scale of the part below 2000 cm-1 relative to the part above it: one unit below 2000
+        /// takes twice the length of one unit above.
         /// </summary>
-        public const double CF = 0.5;
+        public const double CF = 2.0;
     }
 }
