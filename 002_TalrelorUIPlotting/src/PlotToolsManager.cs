@@ -125,10 +125,10 @@ namespace Talrelor.UI.Plotting
             bool isCtrlDown = Helpers.IsCtrlDown();
             foreach (PlotTool tool in plotTools)
             {
-                // Tools that need no modifier are skipped while Shift or Ctrl is held, so a plain
-                // tool does not take a modified click.
-                if (isShiftDown && !tool.NeedsShiftDown) continue;
-                if (isCtrlDown && !tool.NeedsCtrlDown) continue;
+                // Shift and Ctrl must be held exactly as the tool needs them, so a plain tool does
+                // not take a modified click and a modified tool does not take a plain one.
+                if (isShiftDown != tool.NeedsShiftDown) continue;
+                if (isCtrlDown != tool.NeedsCtrlDown) continue;
                 if (button != tool.MainButton) continue;
                 return tool;
             }
