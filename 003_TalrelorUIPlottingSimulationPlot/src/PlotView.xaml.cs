@@ -148,11 +148,14 @@ namespace Talrelor.UI.Plotting.SimulationPlot
         {
             this.plot.DataSeries.Clear();
 
-            // If LineSeries is null, this loop throws; setting the property to null reaches here
+            // If LineSeries is null, the plot is left empty; setting the property to null reaches here
             // through OnLineSeriesChanged.
-            foreach (LineSeries line in this.LineSeries)
+            if (this.LineSeries != null)
             {
-                this.plot.DataSeries.Add(line);
+                foreach (LineSeries line in this.LineSeries)
+                {
+                    this.plot.DataSeries.Add(line);
+                }
             }
 
             this.plot.Autoscale();
