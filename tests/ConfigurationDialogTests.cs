@@ -172,6 +172,29 @@ namespace Talrelor.Tests
     }
 
     [Fact]
+    public void BedConfigurationCancelPutsBackThePlateThatTeachSent()
+    {
+      host.Main.Server.StartXYCalibration();
+      host.Main.Server.CalibrateXY();
+      host.Main.Server.StartZCalibration();
+      host.Main.Server.CalibrateZ();
+      IAsyncResult open = Open("Bed Configuration...");
+      BedConfigurationForm form = host.Dialog<BedConfigurationForm>();
+      ComboBox type = Get<ComboBox>(form, "typeDropDown");
+      host.On(() => type.SelectedIndex = 1);
+      IAsyncResult teach = Click(form, "teachButton");
+      TeachNeedlePositionsForm dialog = host.Dialog<TeachNeedlePositionsForm>();
+      Assert.Equal("1", Config("PlateType"));
+      host.On(() => Get<Button>(dialog, "closeButton").PerformClick());
+      host.End(teach);
+
+      // The plate first shown is chosen again: Cancel still puts it back on the instrument.
+      host.On(() => type.SelectedIndex = 0);
+      Closes(form, Click(form, "cancelButton"), open);
+      Assert.Equal("0", Config("PlateType"));
+    }
+
+    [Fact]
     public void CollectionConfigurationSendsFillOrderReservedVesselsAndEmptyVessel()
     {
       IAsyncResult open = Open("Collection Configuration...");

@@ -68,6 +68,11 @@ namespace Talrelor.DALLENOR
     /// </summary>
     private bool axesCalibrated = false;
 
+    /// <summary>
+    /// Flag to indicate if Teach has sent a plate type to the Fraction-Manager
+    /// </summary>
+    private bool plateTypeSent = false;
+
     private string helpFileName = "";
     private string helpKeyword = "";
 
@@ -283,14 +288,15 @@ namespace Talrelor.DALLENOR
 
         // Set the plate type and configuration now before allowing the needles to be positioned
         // and teached.
-        if (iRemoteFMA != null && typeDropDown.SelectedIndex != (int)typeDropDown.Tag)
+        if (iRemoteFMA != null && (plateTypeSent || typeDropDown.SelectedIndex != (int)typeDropDown.Tag))
         {
           // The selected plate is sent before teaching so the positions are taught against it.
-          // This happens only when the selection differs from the loaded one. Cancel sends the
-          // original back if the selection still differs.
+          // This happens when the selection differs from the loaded one or a plate was sent
+          // before. Cancel then sends the original back.
           iRemoteFMA.SetPlateType(plateIds[typeDropDown.SelectedIndex]);
           iRemoteFMA.SetPlateConfig(plateXmls[typeDropDown.SelectedIndex], 1);
           iRemoteFMA.SetPlateConfig(plateXmls[typeDropDown.SelectedIndex], 2);
+          plateTypeSent = true;
         }
 
         TeachNeedlePositionsForm dialog2 = new TeachNeedlePositionsForm(iRemoteFMA);
@@ -385,7 +391,8 @@ namespace Talrelor.DALLENOR
       {
         // Referencing and maximum fill are sent only on OK, so the plate type, which Teach may
         // already have sent, is the only setting to undo. Tag is null when loading stopped early.
-        if (iRemoteFMA != null && typeDropDown.Tag != null && typeDropDown.SelectedIndex != (int)typeDropDown.Tag)
+        if (iRemoteFMA != null && typeDropDown.Tag != null &&
+          (plateTypeSent || typeDropDown.SelectedIndex != (int)typeDropDown.Tag))
         {
           iRemoteFMA.SetPlateType(plateIds[(int)typeDropDown.Tag]);
           iRemoteFMA.SetPlateConfig(plateXmls[(int)typeDropDown.Tag], 1);
