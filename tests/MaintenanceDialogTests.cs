@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -239,6 +240,11 @@ namespace Talrelor.Tests
       Assert.Equal("Fraction Manager - Analytical: Calibrate Needle Z Axis\r\n   Offset: 1.80 mm", CalibrateNeedleZAxisForm.XmlToText(results));
       Assert.True(host.Main.FormManager.XmlToText(results, out text));
       Assert.Equal(CalibrateNeedleZAxisForm.XmlToText(results), text);
+      // Under a culture with a decimal comma, the instrument's "1.8" is still read as 1.8.
+      CultureInfo culture = CultureInfo.CurrentCulture;
+      CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+      try { Assert.EndsWith("Offset: 1,80 mm", CalibrateNeedleZAxisForm.XmlToText(results)); }
+      finally { CultureInfo.CurrentCulture = culture; }
       Func<Form> printDialog = () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !(f is ConsoleForm));
       IAsyncResult print = host.Begin(() => F<Button>(form, "printButton").PerformClick());
       host.Until(() => printDialog() != null, "the print dialog");

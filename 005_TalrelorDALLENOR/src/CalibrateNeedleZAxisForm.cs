@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -1139,7 +1140,7 @@ namespace Talrelor.DALLENOR
 						startCalibrateButton.Enabled = false;
 
 						// offset
-						offsetValueLabel.Text = Convert.ToSingle(resultsXmlDocument.DocumentElement["NeedleZAxisOffset"].InnerText).ToString("F2", DallenorResources.NumericFormat);
+						offsetValueLabel.Text = Convert.ToSingle(resultsXmlDocument.DocumentElement["NeedleZAxisOffset"].InnerText, CultureInfo.InvariantCulture).ToString("F2", DallenorResources.NumericFormat);
 
 						// printButton
 						printButton.Enabled = true;
@@ -1290,9 +1291,9 @@ namespace Talrelor.DALLENOR
 				string resultsText = "";
 
 				resultsText += Resources.GetString("FractionManagerAnalytical") + ": " + Resources.GetString("CalibrateNeedleZAxis")+ "\r\n";
-				// Convert.ToSingle parses with the current culture, while output uses
+				// Convert.ToSingle parses with the invariant culture, while output uses
 				// DallenorResources.NumericFormat.
-				resultsText += "   " + Resources.GetString("Offset") + ": " + Convert.ToSingle(resultsXml.DocumentElement["NeedleZAxisOffset"].InnerText).ToString("F2", DallenorResources.NumericFormat) + " " + Resources.GetString("Mm");
+				resultsText += "   " + Resources.GetString("Offset") + ": " + Convert.ToSingle(resultsXml.DocumentElement["NeedleZAxisOffset"].InnerText, CultureInfo.InvariantCulture).ToString("F2", DallenorResources.NumericFormat) + " " + Resources.GetString("Mm");
 				
 				return resultsText;
 			}
