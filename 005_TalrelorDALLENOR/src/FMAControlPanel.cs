@@ -812,7 +812,7 @@ namespace Talrelor.DALLENOR
 					// instrument as offline.
 					offline = true;
 					exclusive = false;
-					consoleStatusLed.Mode = LED.Mode.Green;
+					consoleStatusLed.Mode = LED.Mode.Off;
 					alarmHelpPictureBox.Visible = false;
 					stateLabel.TruncatedText = Resources.GetString("NotConnected");
 					locationLabel.Text = Resources.GetString("NextLocation");
