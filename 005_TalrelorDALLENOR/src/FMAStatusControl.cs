@@ -265,16 +265,19 @@ namespace Talrelor.DALLENOR
 			{
 				TraceLog.WriteException(ex);
 			}
-
-			// This loop is reached after a normal parse or after an exception has been logged. The
-			// labels then take the offline and exclusive flags even when the XML was incomplete.
-			foreach(Control component in this.Controls)
+			finally
 			{
-				if(component is IConsoleControl)
+				// This loop is reached after a normal parse, after an exception has been logged, or
+				// when no status is available. The labels then take the offline and exclusive flags
+				// even when the XML was incomplete.
+				foreach(Control component in this.Controls)
 				{
-					IConsoleControl consoleControl = (IConsoleControl)component;
-					consoleControl.Offline   = isOffline;
-					consoleControl.Exclusive = isExclusive;
+					if(component is IConsoleControl)
+					{
+						IConsoleControl consoleControl = (IConsoleControl)component;
+						consoleControl.Offline   = isOffline;
+						consoleControl.Exclusive = isExclusive;
+					}
 				}
 			}
         }
