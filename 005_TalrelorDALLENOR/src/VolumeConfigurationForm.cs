@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Xml;
+using System.Globalization;
 
 namespace Talrelor.DALLENOR
 {
@@ -96,9 +97,9 @@ namespace Talrelor.DALLENOR
 
                         // A missing element throws here, and the catch below logs it, so the edit
                         // fields end up disabled.
-                        float detectorToFraction = (Convert.ToSingle(node["DetectorToFractionManagerVolumeUl"].InnerText) - FlowCellOutletVolumeUl);
+                        float detectorToFraction = (Convert.ToSingle(node["DetectorToFractionManagerVolumeUl"].InnerText, CultureInfo.InvariantCulture) - FlowCellOutletVolumeUl);
                         this.detectorToFractionManagerTextBox.Text = detectorToFraction.ToString("F1", DallenorResources.NumericFormat);
-                        this.needleTextBox.Text = Convert.ToSingle(node["NeedleVolumeUl"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+                        this.needleTextBox.Text = Convert.ToSingle(node["NeedleVolumeUl"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 
                         float syringeSize = 0;
                         // Any other text leaves the size at 0, which is shown as 0.0.
