@@ -112,7 +112,7 @@ namespace Talrelor.DALLENOR
             get
             {
                 string value = null;
-                if (this.DialogResult == DialogResult.OK)
+                if (this.DialogResult == DialogResult.OK && this.databaseDropDown.SelectedItem != null)
                 {
                     // Needs a selected item; the constructor selects one whenever the list is
                     // non-empty.
