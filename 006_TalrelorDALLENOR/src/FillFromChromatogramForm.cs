@@ -1356,7 +1356,7 @@ namespace Talrelor.DALLENOR
 
         progressForm.Close();
 
-        // A result without peaks returns here before the controls below are re-enabled.
+        // A result without peaks returns here; the finally block re-enables the controls.
         if( result.Peaks == null ) return;
         int count = 0;
         foreach( Peak peak in result.Peaks )
@@ -1389,6 +1389,13 @@ namespace Talrelor.DALLENOR
       catch(Exception ex)
       {
         TraceLog.WriteException(ex);
+      }
+      finally
+      {
+        databaseLoginButton.Enabled = true;
+        projectSelectButton.Enabled = true;
+        resultListView.Enabled = true;
+        cancelButton.Enabled = true;
       }
     }
   }
