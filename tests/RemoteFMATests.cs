@@ -134,6 +134,11 @@ namespace Talrelor.Tests
 
       Assert.Equal("SN-77", remote.SerialNumber);
       Assert.Equal("1.00", remote.SoftwareVersion);
+      // Packed, one of the two serial numbers gives an odd length. Neither keeps the padding NUL,
+      // which the framework's XML reader refuses.
+      Assert.DoesNotContain("\0", remote.FractionManagerConfigXml);
+      remote.SetSerialNumber("SN-778");
+      Assert.DoesNotContain("\0", remote.FractionManagerConfigXml);
       XmlDocument config = new XmlDocument();
       config.LoadXml(remote.ConfigurationXml);
       Assert.Equal("FractionManagerConfiguration", config.DocumentElement.Name);

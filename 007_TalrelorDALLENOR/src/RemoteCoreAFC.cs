@@ -2051,11 +2051,14 @@ namespace Talrelor.DALLENOR
 
                     System.Text.ASCIIEncoding converter = new System.Text.ASCIIEncoding();
                     // The ASCII decoder turns each byte into one char, so every high byte becomes
-                    // a NUL char and the result is twice the input length.
+                    // a NUL char and the result is twice the input length. The NUL chars are
+                    // removed below.
                     retStr = converter.GetString(encodedBytes, 0, encodedBytes.Length);
                 
                     if (retStr.Length != encodedLen)
                         throw ex;
+
+                    retStr = retStr.Replace("\0", "");
                 }
             }
             catch(System.Exception ex)

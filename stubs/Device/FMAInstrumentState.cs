@@ -548,7 +548,7 @@ namespace WFMAServerLib
         /// <summary>
         /// Packs XML the way RemoteCoreAFC.Decompress unpacks it: two narrow chars per UTF-16 char, low
         /// byte first. Characters beyond ASCII become character references so the packing keeps them;
-        /// an odd length is padded with a space.
+        /// an odd length is padded with a NUL, as a C++ char array ends.
         /// </summary>
         public static string Pack(string xml)
         {
@@ -564,7 +564,7 @@ namespace WFMAServerLib
                     narrow.Append("&#").Append((int)c).Append(';');
             }
             if (narrow.Length % 2 == 1)
-                narrow.Append(' ');
+                narrow.Append('\0');
             StringBuilder packed = new StringBuilder(narrow.Length / 2);
             for (int i = 0; i < narrow.Length; i += 2)
                 packed.Append((char)(narrow[i] | (narrow[i + 1] << 8)));
