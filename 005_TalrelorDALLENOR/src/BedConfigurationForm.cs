@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
+using System.Globalization;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Talrelor.DALLENOR.Remote;
@@ -210,16 +211,16 @@ namespace Talrelor.DALLENOR
             }
 
             // Set vessels' properties.
-            maximumFillTextBox.Value = Convert.ToSingle(fmaConfigNode["VesselFillMaximumUl"].InnerText);
+            maximumFillTextBox.Value = Convert.ToSingle(fmaConfigNode["VesselFillMaximumUl"].InnerText, CultureInfo.InvariantCulture);
 
             // Set needle positions.
             aboveVesselPositionTextBox.Text = Convert.ToSingle(
-              fmaConfigNode["NeedleAboveVesselHeightMm"].InnerText).ToString("F1",
+              fmaConfigNode["NeedleAboveVesselHeightMm"].InnerText, CultureInfo.InvariantCulture).ToString("F1",
               DallenorResources.NumericFormat);
             // Positions are shown with one decimal, e.g. 60 becomes "60.0". Both needle text boxes
             // are disabled in the designer, so they change only through the teach dialog.
             inVesselPositionTextBox.Text = Convert.ToSingle(
-              fmaConfigNode["NeedleInVesselDepthMm"].InnerText).ToString("F1",
+              fmaConfigNode["NeedleInVesselDepthMm"].InnerText, CultureInfo.InvariantCulture).ToString("F1",
               DallenorResources.NumericFormat);
 
             // Indicate if axes are calibrated.

@@ -5,6 +5,7 @@ using System.Drawing ;
 using System.Runtime.InteropServices ;
 using System.Windows.Forms ;
 using System.Xml ;
+using System.Globalization ;
 using Talrelor.DALLENOR.Remote ;
 
 namespace Talrelor.DALLENOR
@@ -223,7 +224,7 @@ namespace Talrelor.DALLENOR
 				// is enabled only if the offset parses, for example "1.5" showing as "1.50".
 				resultsXml = resultsRoot.OuterXml;
 
-				offsetValueLabel.Text = Convert.ToSingle( resultsRoot["NeedleFootOffset"].InnerText ).ToString( "F2", DallenorResources.NumericFormat );
+				offsetValueLabel.Text = Convert.ToSingle( resultsRoot["NeedleFootOffset"].InnerText, CultureInfo.InvariantCulture ).ToString( "F2", DallenorResources.NumericFormat );
 				printButton.Enabled = true;
 			}
 
@@ -351,7 +352,7 @@ namespace Talrelor.DALLENOR
 				string text = "";
 
 				text += Resources.GetString( "FractionManagerAnalytical" ) + ": " + Resources.GetString( "CalibrateNeedleFoot" ) + "\r\n";
-				text += "   " + Resources.GetString( "Offset" ) + ": " + Convert.ToSingle( rootDoc.DocumentElement[ "NeedleFootOffset" ].InnerText ).ToString( "F2", DallenorResources.NumericFormat ) + " " + Resources.GetString( "Mm" );
+				text += "   " + Resources.GetString( "Offset" ) + ": " + Convert.ToSingle( rootDoc.DocumentElement[ "NeedleFootOffset" ].InnerText, CultureInfo.InvariantCulture ).ToString( "F2", DallenorResources.NumericFormat ) + " " + Resources.GetString( "Mm" );
 
 				return text;
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Xml;
+using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.Samples;
 
@@ -658,11 +659,11 @@ namespace Talrelor.DALLENOR
             try
             {
                 resultsXml = resultsRoot.OuterXml;
-                // The offset is parsed with the current culture but formatted with
+                // The offset is parsed with the invariant culture but formatted with
                 // DallenorResources.NumericFormat to one decimal, so "-2.34" shows as "-2.3".
                 // resultsXml is stored first. If this line throws, the label keeps its old text
                 // and this call leaves the print button as it was.
-                offsetValueLabel.Text = Convert.ToSingle(resultsRoot["RotaryTrayOffset"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+                offsetValueLabel.Text = Convert.ToSingle(resultsRoot["RotaryTrayOffset"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
                 printButton.Enabled = true;
             }
             catch(Exception ex)
@@ -826,7 +827,7 @@ namespace Talrelor.DALLENOR
                 results += Resources.GetString("FractionManagerAnalytical") + ": " + Resources.GetString("CalibrateRotaryTray") + "\r\n";
                 // The root element must have a RotaryTrayOffset child. Null, malformed or
                 // incomplete XML returns "".
-                results += "   " + Resources.GetString("Offset") + ": " + (Convert.ToSingle(xDoc.DocumentElement["RotaryTrayOffset"].InnerText).ToString("F1", DallenorResources.NumericFormat) + " " + Resources.GetString("Degrees"));
+                results += "   " + Resources.GetString("Offset") + ": " + (Convert.ToSingle(xDoc.DocumentElement["RotaryTrayOffset"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat) + " " + Resources.GetString("Degrees"));
                 return results;
 
             }

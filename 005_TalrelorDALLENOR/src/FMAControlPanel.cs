@@ -7,6 +7,7 @@ using Talrelor.DALLENOR.CommonForms;
 using Talrelor.DALLENOR.LogWriter;
 using Talrelor.DALLENOR.Remote;
 using System.Xml;
+using System.Globalization;
 
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
@@ -686,7 +687,7 @@ namespace Talrelor.DALLENOR
 							if( !performingManualCollection )
 							{
 								string collectionStatus = documentElement["CollectionStatus"].InnerText;
-								float collectionStatusTime = Convert.ToSingle(documentElement["CollectionStatusTime"].InnerText);
+								float collectionStatusTime = Convert.ToSingle(documentElement["CollectionStatusTime"].InnerText, CultureInfo.InvariantCulture);
 
 								if( collectionStatus.Length > 0 )
 								{
@@ -793,13 +794,13 @@ namespace Talrelor.DALLENOR
 					else  collectionsValueLabel.Text = "";
 
 					// temperature
-					temperatureLabel.Text = Convert.ToSingle(documentElement["SampleTemperatureDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+					temperatureLabel.Text = Convert.ToSingle(documentElement["SampleTemperatureDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 					// If the temperature state equals the "off" text, the setpoint label shows
 					// "off" instead of a number.
 					if( documentElement["SampleTempState"].InnerText == offString ) temperatureSetpointLabel.Text = offString;
 					else
 					{
-						temperatureSetpointLabel.Text = Convert.ToSingle(documentElement["SampleTempSetPointDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+						temperatureSetpointLabel.Text = Convert.ToSingle(documentElement["SampleTempSetPointDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 					}
 
 					// manual collection button and menu command

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Text;
@@ -406,7 +407,7 @@ namespace Talrelor.DALLENOR
 
 					// Heater Power Percent
 					this.heaterPowerValueLabel.Text =
-						Convert.ToSingle(rootNode["SampleHeaterPercentPower"].InnerText).ToString("F1", DallenorResources.NumericFormat) + " " +
+						Convert.ToSingle(rootNode["SampleHeaterPercentPower"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat) + " " +
 						Resources.GetString("PercentSign");
 
 					#region Leak Detector
@@ -442,12 +443,12 @@ namespace Talrelor.DALLENOR
 
 					// Room Temperature
 					this.roomTemperatureLabel.Text =
-						Convert.ToSingle(rootNode["AmbientTemperatureDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat) + " " +
+						Convert.ToSingle(rootNode["AmbientTemperatureDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat) + " " +
 						Resources.GetString("DegreesC");
 
 					// Compartment Temperature
 					this.compartmentTemperatureLabel.Text =
-						Convert.ToSingle(rootNode["SampleTemperatureDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat) + " " +
+						Convert.ToSingle(rootNode["SampleTemperatureDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat) + " " +
 						Resources.GetString("DegreesC");
 
 					// Compartment set point
@@ -460,13 +461,13 @@ namespace Talrelor.DALLENOR
 					else
 					{
 						this.compartmentTemperatureSetPointLabel.Text =
-							Convert.ToSingle(rootNode["SampleTempSetPointDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat) + " " +
+							Convert.ToSingle(rootNode["SampleTempSetPointDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat) + " " +
 							Resources.GetString("DegreesC");
 					}
 
 
 					// 24V supply
-					this.powerSupply24VoltReading =Convert.ToSingle(rootNode["PowerSupply24Volts"].InnerText).ToString("F2",DallenorResources.NumericFormat);
+					this.powerSupply24VoltReading =Convert.ToSingle(rootNode["PowerSupply24Volts"].InnerText, CultureInfo.InvariantCulture).ToString("F2",DallenorResources.NumericFormat);
 
 					#region Exclusive access
 					// Another client holds exclusive control. The Interactive button is disabled

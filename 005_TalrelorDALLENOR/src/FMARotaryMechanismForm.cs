@@ -8,6 +8,7 @@ namespace Talrelor.DALLENOR
   using System.Text;
   using System.Windows.Forms;
   using System.Xml;
+  using System.Globalization;
   using Crownwood.DotNetMagic.Menus;
   using Crownwood.DotNetMagic.Docking;
   using Crownwood.DotNetMagic.Common;
@@ -607,8 +608,8 @@ namespace Talrelor.DALLENOR
           // Lost steps are stored as text with one decimal in the console numeric format, so the
           // detail popups only show the value from the last successful poll; before the first one
           // they show nothing after the colon.
-          zPrimeMotorLostSteps = (Convert.ToSingle(node["LastLostStepsZp"].InnerText)).ToString("F1", DallenorResources.NumericFormat);
-          zMotorLostSteps = (Convert.ToSingle(node["LastLostStepsZ"].InnerText)).ToString("F1", DallenorResources.NumericFormat);
+          zPrimeMotorLostSteps = (Convert.ToSingle(node["LastLostStepsZp"].InnerText, CultureInfo.InvariantCulture)).ToString("F1", DallenorResources.NumericFormat);
+          zMotorLostSteps = (Convert.ToSingle(node["LastLostStepsZ"].InnerText, CultureInfo.InvariantCulture)).ToString("F1", DallenorResources.NumericFormat);
 
           // While in a remote non-exclusive mode, it's possible that the instrument
           // can be exclusive. Adjust the toolbar accordingly and continue.

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Xml;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using Talrelor.DALLENOR.Remote;
 
@@ -247,7 +248,7 @@ namespace Talrelor.DALLENOR
 				{
 					// Temperatures are shown with one decimal in the console's numeric format, so
 					// 21.46 is shown as "21.5".
-					compartmentTempLabel.Text = Convert.ToSingle(xNode["SampleTemperatureDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+					compartmentTempLabel.Text = Convert.ToSingle(xNode["SampleTemperatureDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 
 					// When the compartment temperature control is off, the setpoint label shows
 					// the off text in place of a number. A click on that label then offers the off
@@ -255,10 +256,10 @@ namespace Talrelor.DALLENOR
 					if(xNode["SampleTempState"].InnerText == offString) compartmentTempSetpointLabel.Text = offString;
 					else
 					{
-						compartmentTempSetpointLabel.Text = Convert.ToSingle(xNode["SampleTempSetPointDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+						compartmentTempSetpointLabel.Text = Convert.ToSingle(xNode["SampleTempSetPointDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 					}
 
-					roomTempLabel.Text = Convert.ToSingle(xNode["AmbientTemperatureDegC"].InnerText).ToString("F1", DallenorResources.NumericFormat);
+					roomTempLabel.Text = Convert.ToSingle(xNode["AmbientTemperatureDegC"].InnerText, CultureInfo.InvariantCulture).ToString("F1", DallenorResources.NumericFormat);
 				}
 			}
 			catch(Exception ex)

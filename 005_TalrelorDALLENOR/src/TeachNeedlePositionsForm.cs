@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
+using System.Globalization;
 using Talrelor.DALLENOR.Remote;
 
 namespace Talrelor.DALLENOR
@@ -119,12 +120,12 @@ namespace Talrelor.DALLENOR
         config.LoadXml(iRemoteFMA.FractionManagerConfigXml);
         if (teachingAboveVessel)
         {
-          AboveVesselPositionMm = Convert.ToSingle(config.DocumentElement["NeedleAboveVesselHeightMm"].InnerText);
+          AboveVesselPositionMm = Convert.ToSingle(config.DocumentElement["NeedleAboveVesselHeightMm"].InnerText, CultureInfo.InvariantCulture);
           AboveVesselPositionValid = true;
         }
         else
         {
-          InVesselPositionMm = Convert.ToSingle(config.DocumentElement["NeedleInVesselDepthMm"].InnerText);
+          InVesselPositionMm = Convert.ToSingle(config.DocumentElement["NeedleInVesselDepthMm"].InnerText, CultureInfo.InvariantCulture);
           InVesselPositionValid = true;
         }
         EnableTeaching(false);
