@@ -12,7 +12,7 @@ using Xunit;
 namespace Talrelor.Tests
 {
   /// <summary>
-  /// The method-editor add-in as the method editor calls it (M1, M2), and the rules of its event
+  /// The method-editor add-in as the method editor calls it, and the rules of its event
   /// table. Forms run on a thread of their own; a timer drives each modal dialog as a user would.
   /// </summary>
   public class AddInTests
@@ -110,7 +110,7 @@ namespace Talrelor.Tests
     [InlineData("threshold", "true", "false", "false")]
     [InlineData("slope", "false", "true", "false")]
     [InlineData("both", "true", "true", "true")]
-    public void M1_InitialLayoutWritesTheColumnFlags(string mode, string threshold, string slope, string logic)
+    public void InitialLayoutWritesTheColumnFlags(string mode, string threshold, string slope, string logic)
     {
       OnUiThread(() =>
       {
@@ -134,7 +134,7 @@ namespace Talrelor.Tests
     }
 
     [Fact]
-    public void M2_RowsTypedInAreSavedAndLoadedAgain()
+    public void RowsTypedInAreSavedAndLoadedAgain()
     {
       OnUiThread(() =>
       {
@@ -171,7 +171,7 @@ namespace Talrelor.Tests
     }
 
     [Fact]
-    public void M2_ShowHideColumnsChangesTheFlagsAndTheColumns()
+    public void ShowHideColumnsChangesTheFlagsAndTheColumns()
     {
       OnUiThread(() =>
       {
@@ -210,7 +210,7 @@ namespace Talrelor.Tests
     }
 
     [Fact]
-    public void M2_RowsAreInsertedCutCopiedPastedAndDeleted()
+    public void RowsAreInsertedCutCopiedPastedAndDeleted()
     {
       OnUiThread(() =>
       {

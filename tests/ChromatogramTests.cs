@@ -13,7 +13,7 @@ namespace Talrelor.Tests
 {
   /// <summary>
   /// The chromatography database as the event table reaches it: filling the table from a result's
-  /// peaks (M3) on the database stand-in, and the simulation's rules (M4) that need no WPF.
+  /// peaks on the database stand-in, and the simulation's rules that need no WPF.
   /// </summary>
   public class ChromatogramTests
   {
@@ -76,7 +76,7 @@ namespace Talrelor.Tests
     /// it and its peaks; more than 100 peaks are refused. Each chosen peak becomes a collect row.
     /// </summary>
     [Fact]
-    public void M3_ChosenPeaksOfAResultBecomeRows()
+    public void ChosenPeaksOfAResultBecomeRows()
     {
       OnUiThread(() =>
       {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Talrelor.Tests
 {
   /// <summary>
-  /// The configuration dialogs of the top form's Configure menu against the device (C8): bed,
+  /// The configuration dialogs of the top form's Configure menu against the device: bed,
   /// collection, volume, preferences. Each test starts from the instrument's factory settings;
   /// the instrument is put back as it was found afterwards.
   /// </summary>

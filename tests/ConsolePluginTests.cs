@@ -12,7 +12,7 @@ using Xunit;
 namespace Talrelor.Tests
 {
   /// <summary>
-  /// The console plug-in as the host program loads it (C1-C5).
+  /// The console plug-in as the host program loads it.
   /// </summary>
   [Collection("Console")]
   public class ConsolePluginTests

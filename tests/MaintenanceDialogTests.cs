@@ -10,7 +10,7 @@ using Xunit;
 namespace Talrelor.Tests
 {
   /// <summary>
-  /// The control and maintenance dialogs (C8, first half), opened where the program opens them:
+  /// The control and maintenance dialogs, opened where the program opens them:
   /// the control panel's menu and manual-collection button, and the top form's menus.
   /// </summary>
   [Collection("Console")]

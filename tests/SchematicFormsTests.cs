@@ -8,7 +8,7 @@ using Xunit;
 namespace Talrelor.Tests
 {
   /// <summary>
-  /// The interactive display and the rotary mechanism as the navigator opens them (C6, C7).
+  /// The interactive display and the rotary mechanism as the navigator opens them.
   /// </summary>
   [Collection("Console")]
   public class SchematicFormsTests
