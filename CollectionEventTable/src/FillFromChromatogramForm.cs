@@ -949,9 +949,8 @@ namespace Talrelor.DALLENOR
       try
       {
         if( empower == null ) return false;
-        object servicesO = empower.Services;
         // Services must be a string array. Any other value throws and leaves databases null.
-        databases = (string[])servicesO;
+        databases = (string[])empower.Services;
         return true;
       }
       catch(Exception ex)
@@ -983,9 +982,8 @@ namespace Talrelor.DALLENOR
     {
       try
       {
-        object projectsO = empower.Names;
         // Names must be a string array; otherwise projects becomes null.
-        projects = (string[])projectsO;
+        projects = (string[])empower.Names;
         return true;
       }
       catch(Exception ex)

@@ -632,10 +632,9 @@ namespace Talrelor.DALLENOR
                 databases = null;
 
                 MillenniumToolkit.Project millenniumToolkitProject = new MillenniumToolkit.Project();
-                Object returnValue = millenniumToolkitProject.Services;
                 // Services returns the database names as a COM object holding a string array. On
                 // an exception databases stays null.
-                databases = (string[])returnValue;
+                databases = (string[])millenniumToolkitProject.Services;
 
                 return true;
             }
@@ -689,8 +688,7 @@ namespace Talrelor.DALLENOR
                 MillenniumToolkit.Project millenniumToolkitProject = new MillenniumToolkit.Project();
                 if (LoginToDatabase(ref millenniumToolkitProject))
                 {
-                    Object returnValue = millenniumToolkitProject.Names;
-                    projects = (string[])returnValue;
+                    projects = (string[])millenniumToolkitProject.Names;
                     return true;
                 }
             }
