@@ -1337,7 +1337,7 @@ namespace Talrelor.DALLENOR
                         // last hovered point of this channel.
                         collectionDataChannel.simulationPlotHoverDataPointIndex = index;
                         bool peakDetected = false;
-                        double fractionMl = 0.0;
+                        double fractionUl = 0.0;
                         // Any action pair counts here, including waste pairs. Count - 1 stops an
                         // unpaired final entry from being read past the end.
                         for (int i = 0; i < collectionActions.Count - 1; i += 2)
@@ -1349,7 +1349,7 @@ namespace Talrelor.DALLENOR
                                 // 1000 converts it to the microlitres shown with the Ul label.
                                 // Example: 0.5 mL/min over 0.2 min gives 100. The int cast
                                 // truncates.
-                                fractionMl = collectionFlowRateMlMin * (collectionActions[i + 1].timeMin - collectionActions[i].timeMin) * 1000.0;
+                                fractionUl = collectionFlowRateMlMin * (collectionActions[i + 1].timeMin - collectionActions[i].timeMin) * 1000.0;
                                 break;
                             }
                         if (peakDetected)
@@ -1357,7 +1357,7 @@ namespace Talrelor.DALLENOR
                                 collectionDataChannel.collectionDataPoints[index].timeMin, Talrelor.DALLENOR.Properties.Resources.Min,
                                 Talrelor.DALLENOR.Properties.Resources.Threshold, collectionDataChannel.collectionDataPoints[index].threshold,
                                 Talrelor.DALLENOR.Properties.Resources.Slope, collectionDataChannel.collectionDataPoints[index].slope,
-                                (int)fractionMl, Talrelor.DALLENOR.Properties.Resources.Ul, collectionDataChannel.description);
+                                (int)fractionUl, Talrelor.DALLENOR.Properties.Resources.Ul, collectionDataChannel.description);
                         else
                             result = string.Format("{0:F2} {1}, {2}: {3:F3}, {4}: {5:F3} ({6})",
                                 collectionDataChannel.collectionDataPoints[index].timeMin, Talrelor.DALLENOR.Properties.Resources.Min,
@@ -1583,7 +1583,7 @@ namespace Talrelor.DALLENOR
             {
                 // New segments go into a separate list. The loops below scan collectionActions by
                 // index, and adding to it while scanning would shift those indexes.
-                List<CollectionAction> __collectionActions = new List<CollectionAction>();
+                List<CollectionAction> wasteCollectionActions = new List<CollectionAction>();
                 foreach (CollectionTrigger collectionTrigger in collectionTriggers)
                 {
                     if (!collectionTrigger.hasDataChannel || collectionTrigger.isSecondary || !collectionTrigger.collectWaste) continue;
@@ -1605,14 +1605,14 @@ namespace Talrelor.DALLENOR
                                 if (collectionActions[i].timeMin != pointInTimeToStartWasteCollectionInThisTimeFrame && 
                                     collectionActions[i].timeMin - pointInTimeToStartWasteCollectionInThisTimeFrame > ShortestCollectionDurationMin)
                                 {// the waste section before this peak must not be too short
-                                    CollectionAction __collectionAction = new CollectionAction();
-                                    __collectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
-                                    __collectionAction.timeMin = pointInTimeToStartWasteCollectionInThisTimeFrame;
-                                    __collectionActions.Add(__collectionAction);
-                                    __collectionAction = new CollectionAction();
-                                    __collectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
-                                    __collectionAction.timeMin = collectionActions[i].timeMin;
-                                    __collectionActions.Add(__collectionAction);
+                                    CollectionAction wasteCollectionAction = new CollectionAction();
+                                    wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
+                                    wasteCollectionAction.timeMin = pointInTimeToStartWasteCollectionInThisTimeFrame;
+                                    wasteCollectionActions.Add(wasteCollectionAction);
+                                    wasteCollectionAction = new CollectionAction();
+                                    wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
+                                    wasteCollectionAction.timeMin = collectionActions[i].timeMin;
+                                    wasteCollectionActions.Add(wasteCollectionAction);
                                     peakIsInsideTimeFrame = true;
                                 }
                             }
@@ -1624,27 +1624,27 @@ namespace Talrelor.DALLENOR
                             if (i == collectionActions.Count - 1 && 
                                     collectionTrigger.endTime - collectionActions[i].timeMin >= ShortestCollectionDurationMin)
                             {// the last action: the rest of the timeframe becomes waste
-                                CollectionAction __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
-                                __collectionAction.timeMin = collectionActions[i].timeMin;
-                                __collectionActions.Add(__collectionAction);
-                                __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
-                                __collectionAction.timeMin = collectionTrigger.endTime;
-                                __collectionActions.Add(__collectionAction);
+                                CollectionAction wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
+                                wasteCollectionAction.timeMin = collectionActions[i].timeMin;
+                                wasteCollectionActions.Add(wasteCollectionAction);
+                                wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
+                                wasteCollectionAction.timeMin = collectionTrigger.endTime;
+                                wasteCollectionActions.Add(wasteCollectionAction);
                                 peakIsInsideTimeFrame = true;
                             }
                             else if (collectionActions[i].action == CollectionAction.Actions.EndPeakCollectionAction &&
                                     i < collectionActions.Count - 1 && collectionActions[i + 1].timeMin >= collectionTrigger.endTime)
                             {// the last peak of the timeframe ended: the rest of the timeframe becomes waste
-                                CollectionAction __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
-                                __collectionAction.timeMin = collectionActions[i].timeMin;
-                                __collectionActions.Add(__collectionAction);
-                                __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
-                                __collectionAction.timeMin = collectionTrigger.endTime;
-                                __collectionActions.Add(__collectionAction);
+                                CollectionAction wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
+                                wasteCollectionAction.timeMin = collectionActions[i].timeMin;
+                                wasteCollectionActions.Add(wasteCollectionAction);
+                                wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
+                                wasteCollectionAction.timeMin = collectionTrigger.endTime;
+                                wasteCollectionActions.Add(wasteCollectionAction);
                                 peakIsInsideTimeFrame = true;
                             }
                         }
@@ -1653,14 +1653,14 @@ namespace Talrelor.DALLENOR
                     // becomes one waste segment.
                     if (!peakIsInsideTimeFrame)
                     {// no peak inside the timeframe: the whole timeframe is waste
-                        CollectionAction __collectionAction = new CollectionAction();
-                        __collectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
-                        __collectionAction.timeMin = collectionTrigger.startTime;
-                        __collectionActions.Add(__collectionAction);
-                        __collectionAction = new CollectionAction();
-                        __collectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
-                        __collectionAction.timeMin = collectionTrigger.endTime;
-                        __collectionActions.Add(__collectionAction);
+                        CollectionAction wasteCollectionAction = new CollectionAction();
+                        wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenPeaksCollectionAction;
+                        wasteCollectionAction.timeMin = collectionTrigger.startTime;
+                        wasteCollectionActions.Add(wasteCollectionAction);
+                        wasteCollectionAction = new CollectionAction();
+                        wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenPeaksCollectionAction;
+                        wasteCollectionAction.timeMin = collectionTrigger.endTime;
+                        wasteCollectionActions.Add(wasteCollectionAction);
                     }
                 }
 
@@ -1682,14 +1682,14 @@ namespace Talrelor.DALLENOR
                             // that stretch is at least 0.03 min long.
                             if (collectionTriggers[i].endTime < dataTimeMin && dataTimeMin - collectionTriggers[i].endTime >= ShortestCollectionDurationMin)
                             {
-                                CollectionAction __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
-                                __collectionAction.timeMin = collectionTriggers[i].endTime;
-                                __collectionActions.Add(__collectionAction);
-                                __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
-                                __collectionAction.timeMin = dataTimeMin;
-                                __collectionActions.Add(__collectionAction);
+                                CollectionAction wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
+                                wasteCollectionAction.timeMin = collectionTriggers[i].endTime;
+                                wasteCollectionActions.Add(wasteCollectionAction);
+                                wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
+                                wasteCollectionAction.timeMin = dataTimeMin;
+                                wasteCollectionActions.Add(wasteCollectionAction);
                             }
                         }
                         if (i == 0 || i < collectionTriggers.Count - 1)
@@ -1700,14 +1700,14 @@ namespace Talrelor.DALLENOR
                                 // window starts at least 0.03 min after zero.
                                 if (collectionTriggers[i].startTime > 0.0 && collectionTriggers[i].startTime >= ShortestCollectionDurationMin)
                                 {
-                                    CollectionAction __collectionAction = new CollectionAction();
-                                    __collectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
-                                    __collectionAction.timeMin = 0.0;
-                                    __collectionActions.Add(__collectionAction);
-                                    __collectionAction = new CollectionAction();
-                                    __collectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
-                                    __collectionAction.timeMin = collectionTriggers[i].startTime;
-                                    __collectionActions.Add(__collectionAction);
+                                    CollectionAction wasteCollectionAction = new CollectionAction();
+                                    wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
+                                    wasteCollectionAction.timeMin = 0.0;
+                                    wasteCollectionActions.Add(wasteCollectionAction);
+                                    wasteCollectionAction = new CollectionAction();
+                                    wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
+                                    wasteCollectionAction.timeMin = collectionTriggers[i].startTime;
+                                    wasteCollectionActions.Add(wasteCollectionAction);
                                 }
                             }// waste from the end of this window to the beginning of the next one
                             // Adds waste between two windows when their gap is at least 0.03 min.
@@ -1716,14 +1716,14 @@ namespace Talrelor.DALLENOR
                             if (i < collectionTriggers.Count - 1 && collectionTriggers[i].endTime < collectionTriggers[i + 1].startTime && collectionTriggers[i + 1].startTime - collectionTriggers[i].endTime 
                                     >= ShortestCollectionDurationMin)
                             {
-                                CollectionAction __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
-                                __collectionAction.timeMin = collectionTriggers[i].endTime;
-                                __collectionActions.Add(__collectionAction);
-                                __collectionAction = new CollectionAction();
-                                __collectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
-                                __collectionAction.timeMin = collectionTriggers[i + 1].startTime;
-                                __collectionActions.Add(__collectionAction);
+                                CollectionAction wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.StartWasteBetweenWindowsCollectionAction;
+                                wasteCollectionAction.timeMin = collectionTriggers[i].endTime;
+                                wasteCollectionActions.Add(wasteCollectionAction);
+                                wasteCollectionAction = new CollectionAction();
+                                wasteCollectionAction.action = CollectionAction.Actions.EndWasteBetweenWindowsCollectionAction;
+                                wasteCollectionAction.timeMin = collectionTriggers[i + 1].startTime;
+                                wasteCollectionActions.Add(wasteCollectionAction);
                             }
                         }
                     }
@@ -1731,7 +1731,7 @@ namespace Talrelor.DALLENOR
 
                 // Waste pairs join the same list as the fraction pairs, and the sort puts them
                 // back in time order. The plot and the hover text rely on that order.
-                collectionActions.AddRange(__collectionActions);
+                collectionActions.AddRange(wasteCollectionActions);
                 SortCollectionActions();// Resort all the triggeractions again
             }
             catch (Exception exception)
