@@ -63,12 +63,11 @@ namespace Talrelor.UI.Plotting
         {
             get
             {
-                RangeArea area = new RangeArea(
+                return new RangeArea(
                     Math.Min(FirstPosition.X, SecondPosition.X),
                     Math.Min(FirstPosition.Y, SecondPosition.Y),
                     Math.Max(FirstPosition.X, SecondPosition.X),
                     Math.Max(FirstPosition.Y, SecondPosition.Y) );
-                return area;
             }
         }
 
@@ -186,8 +185,6 @@ namespace Talrelor.UI.Plotting
                         v.X = (v.X < 0 ? -1 : 1) * Math.Abs(v.Y) * Plot.PlotArea.AbsWidth / Plot.PlotArea.AbsHeight;
                         SecondPosition = FirstPosition + v;
                     }
-
-                    Rect r = GetDrawingRect();
                 }
             }
         }

@@ -66,8 +66,7 @@ namespace Talrelor.UI.Plotting
             // to start at 0. Both are set only by Init, so calling this earlier fails on a null
             // reference.
             double wr = RT.Transform(value);
-            double p = lt.Transform(wr);
-            return p;
+            return lt.Transform(wr);
         }
 
         #region Axis setting properties
@@ -294,11 +293,10 @@ namespace Talrelor.UI.Plotting
 
             foreach (Tickmark t in Tickmarks)
             {
-                Tickmark item = t;
-                linesToCreate.Add(item);
+                linesToCreate.Add(t);
 
-                if (!item.IsMajor) continue;
-                labelsToCreate.Add(item);
+                if (!t.IsMajor) continue;
+                labelsToCreate.Add(t);
             }
 
             // Guarantees there's always left/top and right/bottom tickmarks and tickmark labels
@@ -318,8 +316,7 @@ namespace Talrelor.UI.Plotting
             // now creates all remaining lines & labels
             foreach (Tickmark t in linesToCreate)
             {
-                Tickmark item = t;
-                CreateLineAndLabel(item);
+                CreateLineAndLabel(t);
             }
         }
 
@@ -416,8 +413,7 @@ namespace Talrelor.UI.Plotting
             if (StringExtensions.IsNullOrWhiteSpace(cap))
                 return null;
 
-            TextBlockRot label = NewLabel(cap);
-            return label;
+            return NewLabel(cap);
         }
 
         /// <summary>
@@ -436,7 +432,7 @@ namespace Talrelor.UI.Plotting
         {
             // Every label starts untrimmed and unbounded; TrimLabel may later set Width and an
             // ellipsis.
-            TextBlockRot label = new TextBlockRot()
+            return new TextBlockRot()
             {
                 Text = text,
                 Padding = new Thickness(3, 0, 3, 0),
@@ -444,8 +440,6 @@ namespace Talrelor.UI.Plotting
                 TextWrapping = TextWrapping.NoWrap,
                 MaxWidth = Double.PositiveInfinity
             };
-
-            return label;
         }
 
         /// <summary>

@@ -486,8 +486,7 @@ namespace Talrelor.UI.Plotting
             // (9,9) to (12,12).
             Size sz = new Size(3.0, 3.0);
             Point pt = point - new Vector(1.0, 1.0);
-            RectangleGeometry rg = new RectangleGeometry(new Rect(pt, sz));
-            return rg;
+            return new RectangleGeometry(new Rect(pt, sz));
         }
 
         //-----------------------------------------------------------------------
@@ -616,8 +615,7 @@ namespace Talrelor.UI.Plotting
             Point pp = DataToPlot(dp);
             // The default label text is the formatted X value.
             string s = DataPoints.FormatX(dp.X);
-            TextLabel textLabel = new TextLabel(s, pp);
-            return textLabel;
+            return new TextLabel(s, pp);
         }
 
         protected List<PlotLabel> forcedLabels = new List<PlotLabel>();

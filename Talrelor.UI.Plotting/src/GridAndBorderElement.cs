@@ -48,15 +48,13 @@ namespace Talrelor.UI.Plotting
             List<double> values = GetGridValues(Plot.XAxis, Plot.T.TX.RangeTo);
             foreach (double value in values)
             {
-                double x = value;
-                Geometry geometry = Helpers.GetVerticalLineGeometry(Plot.PlotArea.Top, Plot.PlotArea.Bottom, x, Plot.GridlineThickness);
+                Geometry geometry = Helpers.GetVerticalLineGeometry(Plot.PlotArea.Top, Plot.PlotArea.Bottom, value, Plot.GridlineThickness);
                 dc.DrawGeometry(Plot.GridlineBrush, null, geometry);
             }
             values = GetGridValues(Plot.YAxis, Plot.T.TY.RangeTo);
             foreach (double value in values)
             {
-                double y = value;
-                Geometry geometry = Helpers.GetHorizontalLineGeometry(Plot.PlotArea.Left, Plot.PlotArea.Right, y, Plot.GridlineThickness);
+                Geometry geometry = Helpers.GetHorizontalLineGeometry(Plot.PlotArea.Left, Plot.PlotArea.Right, value, Plot.GridlineThickness);
                 dc.DrawGeometry(Plot.GridlineBrush, null, geometry);
             }
         }
@@ -86,8 +84,7 @@ namespace Talrelor.UI.Plotting
                     double step = plotRange.AbsWidth / columns;
                     for (int i = 0; i <= columns; i++)
                     {
-                        double tick = plotRange.Min + i * step;
-                        result.Add(tick);
+                        result.Add(plotRange.Min + i * step);
                     }
                 }
             }

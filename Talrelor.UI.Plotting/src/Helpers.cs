@@ -121,9 +121,8 @@ namespace Talrelor.UI.Plotting {
 
       // Two points sharing y make a zero-height Rect, and setting Height then gives the bar its
       // thickness. Rect orders the points, so an x1 greater than x2 also works.
-      RectangleGeometry geo = new RectangleGeometry(
+      return new RectangleGeometry(
         new Rect( pt1,pt2 ) { Height = thickness } );
-      return geo;
     }
 
     public static RectangleGeometry GetVerticalLineGeometry( 
@@ -136,9 +135,8 @@ namespace Talrelor.UI.Plotting {
       Point pt1 = new Point( x, y1 );
       Point pt2 = new Point( x, y2 );
 
-      RectangleGeometry geo = new RectangleGeometry(
+      return new RectangleGeometry(
         new Rect( pt1,pt2 ) { Width = thickness } );
-      return geo;
     }
 
     // from http://code.msdn.microsoft.com/wpf/Change-the-resolution-of-a56b3ec1#content
@@ -217,10 +215,9 @@ namespace Talrelor.UI.Plotting {
       //See: http://msdn.microsoft.com/en-us/library/bb613540.aspx
       //http://msdn.microsoft.com/en-us/library/ms743874.aspx
       //http://msdn.microsoft.com/en-us/library/system.windows.media.formattedtext.aspx
-      FormattedText formattedText = new FormattedText(
+      return new FormattedText(
         text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
             new Typeface( fontName ), fontSize, foreground );
-      return formattedText;
     }
 
     public static Brush GetRandomBrush() {
@@ -402,8 +399,7 @@ namespace Talrelor.UI.Plotting {
       // An element with no visual parent is parked in a temporary Border while it is measured, if
       // it is loaded or forceParent is set. It is detached afterwards so it can still be added
       // elsewhere.
-      bool d = ( forceParent || element.IsLoaded );
-      if ( d ) {
+      if ( forceParent || element.IsLoaded ) {
         if ( null == VisualTreeHelper.GetParent( element ) ) {
           border = new Border();
           border.Child = element;

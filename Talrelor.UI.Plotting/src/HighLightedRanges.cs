@@ -58,12 +58,11 @@ namespace Talrelor.UI.Plotting
             foreach (MagnifyingRange range in plot.T.MagnifyingRanges)
                 DrawHighlightedRange(dc, range, true);
 
-            HighlightedRange hRange;
             foreach (HighlightedRange range in plot.HighlightedXRanges)
-                DrawHighlightedRange(dc, hRange = range, true);
+                DrawHighlightedRange(dc, range, true);
 
             foreach (HighlightedRange range in plot.HighlightedYRanges)
-                DrawHighlightedRange(dc, hRange = range, false);
+                DrawHighlightedRange(dc, range, false);
         }
 
         protected virtual void DrawHighlightedRange(DrawingContext dc, HighlightedRange hRange, bool isXRange)

@@ -188,7 +188,6 @@ namespace Talrelor.UI.Plotting
         {
             // The caller must pass valid indices; data[iFirst] is read before the loop with no
             // checks.
-            DoubleRange result = DoubleRange.Empty;
             int iMin = iFirst;
             int iMax = iMin;
             double minY = data[iMin].Y;
@@ -210,8 +209,7 @@ namespace Talrelor.UI.Plotting
                 }
             }
 
-            result = new DoubleRange(minY, maxY);
-            return result;
+            return new DoubleRange(minY, maxY);
         }
 
         /// <summary>
@@ -493,8 +491,8 @@ namespace Talrelor.UI.Plotting
                             new DoubleRange(start2.X, stop2.X), new DoubleRange(start2.Y, stop2.Y));
                         return MathUtils.AreClose(linear.Transform(start1.X), start1.Y);
                     }
-                    double divisor2 = start1.Y - start2.Y + (start2.X - start1.X) * m;
-                    u = divisor2 / divisor;
+                    double dividend = start1.Y - start2.Y + (start2.X - start1.X) * m;
+                    u = dividend / divisor;
                     t = (start2.X - start1.X + u * dir2.X) / dir1.X;
                 }
             }

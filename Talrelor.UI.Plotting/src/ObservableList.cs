@@ -126,8 +126,7 @@ namespace Talrelor.UI.Plotting
                 // Replacing an item is reported as one removal plus one addition at the same
                 // index.
                 T oldvalue = base[index]; base[index] = value;
-                IList removeditems = new List<T> { oldvalue };
-                FireIndicesChanged(removeditems, new List<T> { value });
+                FireIndicesChanged(new List<T> { oldvalue }, new List<T> { value });
             }
         }
 

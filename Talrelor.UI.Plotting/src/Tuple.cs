@@ -28,8 +28,7 @@ namespace Talrelor.UI.Plotting
 		{
 			// Type arguments are inferred from the arguments, so a pair needs no casts or explicit
 			// type names.
-			var t = new Tuple<T1,T2>(first, second);
-			return t;
+			return new Tuple<T1,T2>(first, second);
 		}
 
 		/// <summary>

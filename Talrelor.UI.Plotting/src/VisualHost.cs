@@ -45,7 +45,6 @@ namespace Talrelor.UI.Plotting
 
 		/// <summary>
 		/// Measure override.
-		/// @spec Plot-2.2.1
 		/// </summary>
 		/// <param name="availableSize">available size.</param>
 		/// <returns>desired size.</returns>
@@ -67,7 +66,6 @@ namespace Talrelor.UI.Plotting
 
 		/// <summary>
 		/// Arrange override.
-		/// @spec Plot-2.2.1
 		/// </summary>
 		/// <param name="finalSize">final size.</param>
 		/// <returns>used size.</returns>
