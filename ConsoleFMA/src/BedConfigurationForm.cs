@@ -102,7 +102,7 @@ namespace Talrelor.DALLENOR
         typeDropDown.Items.Clear();
         // The items keep the order of plateNames, so typeDropDown.SelectedIndex indexes plateIds
         // and plateXmls directly. The three arrays must stay parallel.
-        typeDropDown.Items.AddRange((object[])plateNames);
+        typeDropDown.Items.AddRange(plateNames);
         referencingDropDown.Items.Clear();
         referencingDropDown.Items.Add(Resources.GetString("AlphaNumeric"));
         referencingDropDown.Items.Add(Resources.GetString("NumericDiscontinuous"));
@@ -364,11 +364,11 @@ namespace Talrelor.DALLENOR
 
           // Set the plate referencing based on current user selection.
           if (referencingDropDown.Text == Resources.GetString("AlphaNumeric"))
-            iRemoteFMA.SetPlateReferencing(0);
+            iRemoteFMA.SetPlateReferencing((int)ServerLibEnum.PlateReferencing.RMT_AlphaNumeric);
           else if (referencingDropDown.Text == Resources.GetString("NumericDiscontinuous"))
-            iRemoteFMA.SetPlateReferencing(1);
+            iRemoteFMA.SetPlateReferencing((int)ServerLibEnum.PlateReferencing.RMT_NumericDiscontinuous);
           else if (referencingDropDown.Text == Resources.GetString("NumericContinuous"))
-            iRemoteFMA.SetPlateReferencing(2);
+            iRemoteFMA.SetPlateReferencing((int)ServerLibEnum.PlateReferencing.RMT_NumericContinuous);
 
           // Save current vessel properties settings to the Fraction-Manager.
           iRemoteFMA.SetVesselFillMaximumUl(maximumFillTextBox.Value);

@@ -1027,7 +1027,7 @@ namespace Talrelor.DALLENOR
 				// arrives, and again after Start or Calibrate is pressed. So closing in any of
 				// those windows, or after step 2 began, resets the instrument.
 				if (started || !startCalibrateButton.Enabled)
-					((IInstrumentBase)iRemoteFMA).ResetInstrument();
+					iRemoteFMA.ResetInstrument();
 
 				// The warning appears only after results have been fetched, because the results
 				// branch clears displayResults. Closing while still waiting for results shows no
@@ -1056,8 +1056,7 @@ namespace Talrelor.DALLENOR
 
 			try
 			{
-				string fractionManagerStatusXml = iRemoteFMA.FractionManagerStatusXml;
-				statusObject = (object)fractionManagerStatusXml;
+				statusObject = iRemoteFMA.FractionManagerStatusXml;
 			}
 			catch (Exception except)
 			{

@@ -213,13 +213,13 @@ namespace Talrelor.DALLENOR
                     // LoadConfiguration. For example, "VesselFillOrderVerticalContinuous_1" loads
                     // as vertical continuous and is saved as 1.
                     if (horizontalContinuousRadioButton.Checked)
-                        iRemoteFMA.SetVesselFillOrder(0); // FractionManagerAPISupport.FractionManagerC.VesselFillOrder.VesselFillOrderHorizontalContinuous			
+                        iRemoteFMA.SetVesselFillOrder((int)ServerLibEnum.PlateFillOrder.RMT_HorizContinuous);
                     else if (verticalContinuousRadioButton.Checked)
-                        iRemoteFMA.SetVesselFillOrder(1);// FractionManagerAPISupport.FractionManagerC.VesselFillOrder.VesselFillOrderVerticalContinuous			
+                        iRemoteFMA.SetVesselFillOrder((int)ServerLibEnum.PlateFillOrder.RMT_VerticalContinuous);
                     else if (horizontalDiscontinuousRadioButton.Checked)
-                        iRemoteFMA.SetVesselFillOrder(2); //FractionManagerAPISupport.FractionManagerC.VesselFillOrder.VesselFillOrderHorizontalDiscontinuous			
+                        iRemoteFMA.SetVesselFillOrder((int)ServerLibEnum.PlateFillOrder.RMT_HorizDiscontinuous);
                     else if (verticalDiscontinuousRadioButton.Checked)
-                        iRemoteFMA.SetVesselFillOrder(3); //FractionManagerAPISupport.FractionManagerC.VesselFillOrder.VesselFillOrderVerticalDiscontinuous				
+                        iRemoteFMA.SetVesselFillOrder((int)ServerLibEnum.PlateFillOrder.RMT_VerticalDiscontinuous);
 
                     // The value comes from a float field limited to 0 to 10 with no decimals, so
                     // the conversion passes a whole number of vessels.

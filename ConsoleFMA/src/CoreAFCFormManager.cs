@@ -360,8 +360,7 @@ namespace Talrelor.DALLENOR
                 // The target class must have a public static XmlToText(string) method. A missing
                 // type or method throws; the exception is logged and the method returns false.
                 MethodInfo MI = type.GetMethod("XmlToText", new Type[] { typeof(String) });
-                object returnObject = MI.Invoke(null, new object[] { xmlIn });
-                textOut = (string)returnObject;
+                textOut = (string)MI.Invoke(null, new object[] { xmlIn });
                 // Output counts as text only when it is non-empty and does not start with '<'.
                 // Anything that still looks like XML returns false, although textOut keeps that
                 // value.

@@ -426,8 +426,7 @@ namespace Talrelor.DALLENOR
 				System.Drawing.Bitmap bitmap = consoleStatusLed.LEDBitmap(LED.Mode.On);
 				// The LED is clipped to its "on" bitmap with black as the excluded colour, so the
 				// control isn't drawn as a plain rectangle.
-				System.Drawing.Region region = ConsoleStyles.GetRegion(bitmap, Color.Black, true);
-				consoleStatusLed.Region = region;
+				consoleStatusLed.Region = ConsoleStyles.GetRegion(bitmap, Color.Black, true);
 					
 				// These designer bounds are captured once, before any status update moves the
 				// state label, so both layouts can always be rebuilt from them.
@@ -609,8 +608,7 @@ namespace Talrelor.DALLENOR
 			{
 				// This handler only fetches the raw XML. Parsing and control updates happen in
 				// DisplayStatusDataEvent, which receives the same object.
-				string data = iRemoteFMA.FractionManagerStatusXml;
-				statusObject = data;
+				statusObject = iRemoteFMA.FractionManagerStatusXml;
 			}
 			catch( Exception exception )
 			{

@@ -271,10 +271,9 @@ namespace Talrelor.DALLENOR
 			#region try...get FractionManagerStatusXml
 			try
 			{
-				string fractionManagerStatusXml = iRemoteFMA.FractionManagerStatusXml;
 				// Stays null if reading the property throws. The display handler then takes its
 				// offline branch.
-				statusObject = fractionManagerStatusXml;
+				statusObject = iRemoteFMA.FractionManagerStatusXml;
 			}
 			#endregion
 
@@ -308,7 +307,7 @@ namespace Talrelor.DALLENOR
 				)
 				{
 					// The instrument is offline when it doesn't report itself online
-					isOffline = !((IInstrumentBase)iRemoteFMA).IsOnLine;
+					isOffline = !iRemoteFMA.IsOnLine;
 
 					#region Load the xml
 					XmlDocument statusXml = new XmlDocument();
@@ -631,7 +630,7 @@ namespace Talrelor.DALLENOR
 					// The release comes before the reset, so the reset is issued after interactive
 					// control has been given up.
 					Globals.s_IRemote.RemoteSystem.ReleaseInteractive();
-					((IInstrumentBase)this.iRemoteFMA).ResetInstrument();
+					this.iRemoteFMA.ResetInstrument();
 					
 					// Warn the user with a message box
 					DallenorMessageBox.Show(
@@ -918,7 +917,7 @@ namespace Talrelor.DALLENOR
 						// Leaving the form while holding interactive control releases that control
 						// and resets the instrument.
 						Globals.s_IRemote.RemoteSystem.ReleaseInteractive();
-						((IInstrumentBase)this.iRemoteFMA).ResetInstrument();
+						this.iRemoteFMA.ResetInstrument();
 						// Warn the user with a message box
 						DallenorMessageBox.Show(
 							Resources.GetString("ReturningToNonInteractiveMode"),

@@ -569,10 +569,9 @@ namespace Talrelor.DALLENOR
       if (iRemoteFMA == null) return;
       try
       {
-        String iRemoteStatusXml = iRemoteFMA.FractionManagerStatusXml;
         // Only the raw XML string is fetched on the polling thread; parsing and control updates
         // happen in the display handler, which touches the form's controls.
-        statusObject = iRemoteStatusXml;
+        statusObject = iRemoteFMA.FractionManagerStatusXml;
       }
       catch (Exception ex)
       {

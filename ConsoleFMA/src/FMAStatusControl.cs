@@ -127,8 +127,7 @@ namespace Talrelor.DALLENOR
 
 			try
 			{
-				string xmlString = iRemoteFMA.FractionManagerStatusXml;
-                statusObject = xmlString;
+                statusObject = iRemoteFMA.FractionManagerStatusXml;
 			}
 			catch(Exception ex) 
             {

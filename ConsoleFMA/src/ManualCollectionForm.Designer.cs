@@ -321,10 +321,8 @@ namespace Talrelor.DALLENOR
 
 			try 
 			{
-				string statusXmlString = iRemoteFMA.FractionManagerStatusXml;
-
 				// return data
-				statusObject = statusXmlString;
+				statusObject = iRemoteFMA.FractionManagerStatusXml;
 			}
 			catch (Exception e)
 			{
@@ -339,16 +337,16 @@ namespace Talrelor.DALLENOR
 		/// <param name="statusObject">The FMA status XML string</param>
 		private void RealtimeThread_DisplayStatusDataEvent(object statusObject)
 		{
-			bool offline = false;
+			bool online = false;
 
 			try
 			{
 				if (iRemoteFMA != null && statusObject != null)
 				{
-					offline = iRemoteFMA.IsOnLine;
+					online = iRemoteFMA.IsOnLine;
 				}
 
-				if (offline)
+				if (online)
 				{
 					// load the xml status string into a document
 					System.Xml.XmlDocument statusDocument;
@@ -464,7 +462,7 @@ namespace Talrelor.DALLENOR
 				if (control is IConsoleControl)
 				{
 					IConsoleControl consoleControl = (IConsoleControl) control;
-					consoleControl.Offline = !offline;
+					consoleControl.Offline = !online;
 				}
 			}
 		} // end DisplayStatusDataEvent

@@ -65,10 +65,8 @@ namespace Talrelor.DALLENOR
 						XmlDocument document = new XmlDocument();
 						document.LoadXml(configXml);
 						XmlNode rootNode = document.DocumentElement;
-						bool plateAccess = Convert.ToBoolean(rootNode["PlateAccessDuringInjections"].InnerText);
-						allowPlateReplacementCheckBox.Checked = plateAccess;
-						bool lightOn = Convert.ToBoolean(rootNode["LightsOnWhenDoorOpen"].InnerText);
-						turnOnLightsCheckBox.Checked = lightOn;		
+						allowPlateReplacementCheckBox.Checked = Convert.ToBoolean(rootNode["PlateAccessDuringInjections"].InnerText);
+						turnOnLightsCheckBox.Checked = Convert.ToBoolean(rootNode["LightsOnWhenDoorOpen"].InnerText);
 						configLoadComplete = true;	// set flag to indicate config load is success						
 					}
 				}

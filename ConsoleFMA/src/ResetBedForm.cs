@@ -380,9 +380,7 @@ namespace Talrelor.DALLENOR
       }
       try
       {
-        string statusXml                   = iRemoteFMA.FractionManagerStatusXml;
-
-        statusObject                       = statusXml;
+        statusObject                       = iRemoteFMA.FractionManagerStatusXml;
       }
       catch (Exception ex)
       {
@@ -403,9 +401,9 @@ namespace Talrelor.DALLENOR
 
           //-----//
 
-          bool stateOk = (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateGettingReady_2")) ||
-                         (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateReady_3")) ||
-                         (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateRunning_4"));
+          bool instrumentBusy = (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateGettingReady_2")) ||
+                                (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateReady_3")) ||
+                                (statusXmlNode["State"].InnerText == Talrelor.DALLENOR.Resources.GetICSEnumeration("tState", "StateRunning_4"));
 
           int plate1TotalVessels   = System.Convert.ToInt32(statusXmlNode["Plate1TotalVesselCount"].InnerText);
           int plate1NotUsedVessels = System.Convert.ToInt32(statusXmlNode["Plate1NotUsedVesselCount"].InnerText);
@@ -415,8 +413,8 @@ namespace Talrelor.DALLENOR
 
           // A plate can be reset when the instrument is not getting ready, ready or running, or
           // when none of its vessels are used yet (total equals not-used count).
-          bool plate1Enabled = !stateOk || (plate1TotalVessels == plate1NotUsedVessels);
-          bool plate2Enabled = !stateOk || (plate2TotalVessels == plate2NotUsedVessels);
+          bool plate1Enabled = !instrumentBusy || (plate1TotalVessels == plate1NotUsedVessels);
+          bool plate2Enabled = !instrumentBusy || (plate2TotalVessels == plate2NotUsedVessels);
 
           // Runs once, on the first status that parses, so the operator's later edits to the check
           // boxes and counts are not overwritten by each poll.

@@ -25,8 +25,7 @@ namespace Talrelor.DALLENOR
 			if(resourceManager == null)
 			{
 				assembly = _assembly;
-				AssemblyName an = new AssemblyName(assembly.FullName);
-				name = an.Name;
+				name = new AssemblyName(assembly.FullName).Name;
 				DallenorResources.SetCulture();
 
 				resourceManager = new ResourceManager("Talrelor.DALLENOR.ConsoleFMA", assembly);

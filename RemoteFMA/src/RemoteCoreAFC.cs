@@ -919,7 +919,7 @@ namespace Talrelor.DALLENOR
         }  // SetFlushValvePosition()
 
         /// <summary>
-        /// Returns the C# status XML
+        /// Returns the collection manager's status XML
         /// </summary>
         /// <param name="statusXml"></param>
         /// <returns></returns>
@@ -2042,8 +2042,7 @@ namespace Talrelor.DALLENOR
                     // Each char is expected to become two bytes in UTF-16. For example, 5 chars
                     // give 10 bytes, and the mismatch check throws otherwise.
                     int encodedLen = compressedString.Length * 2; //Must compress 'wide', structures come over as 'wide' strings
-                    System.Text.Encoding unicoder = System.Text.Encoding.Unicode;
-                    byte[] encodedBytes = unicoder.GetBytes(compressedString);
+                    byte[] encodedBytes = System.Text.Encoding.Unicode.GetBytes(compressedString);
                 
                     System.Exception ex = new System.Exception("Byte count mismatch");
                     if (encodedBytes.Length != encodedLen) 

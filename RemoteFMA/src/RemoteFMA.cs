@@ -31,8 +31,8 @@ namespace Talrelor.DALLENOR
         /// It is normally set up by a client calling Open(configId) on us ... after we are
         /// created in the CreateRemote function via Activator.CreateInstance.
         /// The communication pipe is a tcp port when we are acting as a server.
-        /// The url - in this case tcpUrl, is the address at which the city has its object.
-        /// server is the hook for the city place at the remote end that has this object.
+        /// The url - in this case tcpUrl, is the address at which the class object is published.
+        /// server is the hook for the class object at the remote end that has this object.
         /// </summary>
         /// <param name="tcpUrl">address at which the class object is published.</param>
         /// <param name="server">hook for the class object at the remote end that has this object published</param>
