@@ -1375,14 +1375,8 @@ namespace Talrelor.DALLENOR
 
         peaksListView.Sort();
 
-        databaseLoginButton.Enabled = true;
-
-        projectSelectButton.Enabled = true;
-
-        resultListView.Enabled = true;
+        // The other controls are enabled again in the finally block below.
         peaksListView.Enabled = true;
-
-        cancelButton.Enabled = true;
       }
       catch(Exception ex)
       {
