@@ -88,7 +88,7 @@ namespace Talrelor.UI.Plotting {
       return value.ToString( "g4" );
     }
 
-    public static void Round( this Thickness thickness, int digits ) {
+    public static void Round( ref this Thickness thickness, int digits ) {
       thickness.Left   = Math.Round( thickness.Left, digits );
       thickness.Top    = Math.Round( thickness.Top, digits );
       thickness.Right  = Math.Round( thickness.Right, digits );
